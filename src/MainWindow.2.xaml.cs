@@ -8,7 +8,6 @@ using MahApps.Metro.Controls.Dialogs;
 using CefSharp;
 using CefSharp.Wpf;
 using Vlc.DotNet.Core;
-using Vlc.DotNet.Core.Interops;
 using Vlc.DotNet.Wpf;
 namespace WpfApplication1
 {

@@ -9,7 +9,6 @@ using System.Windows.Shapes;
 
 using CefSharp;
 
-using TaskDialogInterop;
 using System.Drawing;
 using CefSharp.Wpf;
 using System.Windows.Controls.Primitives;

@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using CefSharp.Wpf;
 using CefSharp;
-using ServerConsole;
 namespace WpfApplication1
 {
     /// <summary>

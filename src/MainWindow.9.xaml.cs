@@ -14,7 +14,6 @@ using Microsoft.Win32; //for OpenFileDialog Class
 using MahApps.Metro;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
-using MahApps.Metro.Behaviours;
 using CefSharp;
 using CefSharp.Wpf;
 using System.IO.Ports;

@@ -6,9 +6,6 @@ using System.Windows.Shapes;
 using MahApps.Metro.Controls;
 using Vlc.DotNet.Core;
 using Vlc.DotNet.Wpf;
-using Vlc.DotNet.Core.Interops;
-using Vlc.DotNet.Core.Interops.Signatures;
-using Vlc.DotNet.Core.Medias;
 using CefSharp.Wpf;
 
 namespace WpfApplication1
