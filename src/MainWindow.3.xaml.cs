@@ -27,6 +27,7 @@ using CefSharp.Wpf;
 using CefSharp;
 using Vlc.DotNet.Core;
 using Vlc.DotNet.Wpf;
+using static WpfApplication1.GPSDecoder;
 
 namespace WpfApplication1
 {

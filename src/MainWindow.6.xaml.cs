@@ -128,6 +128,12 @@ namespace WpfApplication1
         }
         private void btn_next_Click(object sender, RoutedEventArgs e)
         {
+            PlayListStep(1);
+        }
+
+        //step 1: next, -1: previous, wrapping round the list
+        private void PlayListStep(int step)
+        {
             if (praseing == 0)
             {
 
@@ -144,10 +150,14 @@ namespace WpfApplication1
                     if (rowselect == -1)
                         rowselect = 0;
 
-                    Play_index++;
+                    Play_index += step;
                     if (Play_index >= cnt)
                     {
                         Play_index = 0;
+                    }
+                    if (Play_index < 0)
+                    {
+                        Play_index = cnt - 1;
                     }
 
                     filelist.SelectedIndex = Play_index;

@@ -15,6 +15,7 @@ using MahApps.Metro;
 using MahApps.Metro.Controls;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
+using static WpfApplication1.GPSDecoder;
 
 
 
