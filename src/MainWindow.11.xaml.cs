@@ -208,6 +208,7 @@ namespace WpfApplication1
             mediaElement = new MediaElement();
             mediaElement.LoadedBehavior = MediaState.Manual;
             mediaElement.MediaOpened += mediaElement_MediaOpened;
+            mediaElement.MediaEnded += mediaElement_MediaEnded;
             mediaElement.MouseLeftButtonUp += mediaElement_MouseLeftButtonUp;
             mediaElement.MouseLeftButtonDown += mediaElement_MouseLeftButtonDown;
             test.Children.Add(mediaElement);
@@ -222,6 +223,7 @@ namespace WpfApplication1
             mediaElementB = new MediaElement();
             mediaElementB.LoadedBehavior = MediaState.Manual;
             mediaElementB.MediaOpened += mediaElement_MediaOpened;
+            mediaElementB.MediaEnded += mediaElementB_MediaEnded;
             mediaElementB.MouseLeftButtonUp += mediaElement_MouseLeftButtonUp;
             mediaElementB.MouseLeftButtonDown += mediaElementB_MouseLeftButtonDown;
             test1.Children.Add(mediaElementB);

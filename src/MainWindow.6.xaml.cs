@@ -76,6 +76,7 @@ namespace WpfApplication1
 
                         FileListData data = new FileListData();
                         data.FName = files[i];
+                        data.FNamestr = fileInfo.Name;
                         data.FDate = fileInfo.LastWriteTime.ToString();
                         filesize = (fileInfo.Length) * 1.0 / (1024 * 1024);
                         data.Size = filesize.ToString("f1") + "M";

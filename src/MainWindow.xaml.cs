@@ -96,7 +96,7 @@ namespace WpfApplication1
                         }
                         break;
                     }
-                case 0x2004:
+                case 0x2034:
                     {
                         timer_stop_flag = 0;
                         if (languangeindex.Equals("2"))
@@ -255,13 +255,11 @@ namespace WpfApplication1
                                 {
                                     mediaElementB.Source = new Uri(pathA);
                                     mediaElementB.Volume = 0;
-                                    mediaElementB.MediaEnded += new RoutedEventHandler(mediaElementB_MediaEnded);
                                     mediaElementB.MediaOpened += new RoutedEventHandler(mediaElementB_MediaOpened);
                                 }
                                 if (File.Exists(fpath))
                                 {
                                     mediaElement.Source = new Uri(fpath);
-                                    mediaElement.MediaEnded += new RoutedEventHandler(mediaElement_MediaEnded);
                                     String temps = "";
                                 }
 
@@ -370,13 +368,11 @@ namespace WpfApplication1
                                     {
                                         mediaElementB.Source = new Uri(pathA);
                                         mediaElementB.Volume = 0;
-                                        mediaElementB.MediaEnded += new RoutedEventHandler(mediaElementB_MediaEnded);
                                         mediaElementB.MediaOpened += new RoutedEventHandler(mediaElementB_MediaOpened);
                                     }
                                     if (File.Exists(fpath))
                                     {
                                         mediaElement.Source = new Uri(fpath);
-                                        mediaElement.MediaEnded += new RoutedEventHandler(mediaElement_MediaEnded);
                                         mediaElement.Volume = volumectrl.Value;
                                     }
                                     if (File.Exists(fpath))
@@ -460,7 +456,7 @@ namespace WpfApplication1
                         }
                         break;
                     }
-                case 0x2006:
+                case 0x2036:
                     {
                         if (ext_mode == 0)
                         {
