@@ -207,6 +207,7 @@ namespace WpfApplication1
             Panel.SetZIndex(test, 1);
             mediaElement = new MediaElement();
             mediaElement.LoadedBehavior = MediaState.Manual;
+            mediaElement.HorizontalAlignment = HorizontalAlignment.Left;
             mediaElement.MediaOpened += mediaElement_MediaOpened;
             mediaElement.MediaEnded += mediaElement_MediaEnded;
             mediaElement.MouseLeftButtonUp += mediaElement_MouseLeftButtonUp;
@@ -222,6 +223,7 @@ namespace WpfApplication1
             Panel.SetZIndex(test1, 1);
             mediaElementB = new MediaElement();
             mediaElementB.LoadedBehavior = MediaState.Manual;
+            mediaElementB.HorizontalAlignment = HorizontalAlignment.Right;
             mediaElementB.MediaOpened += mediaElement_MediaOpened;
             mediaElementB.MediaEnded += mediaElementB_MediaEnded;
             mediaElementB.MouseLeftButtonUp += mediaElement_MouseLeftButtonUp;
@@ -250,6 +252,8 @@ namespace WpfApplication1
             spdCuve = new Label();
             speedPanel.Children.Add(spdCuve);
             speedpaint = new Canvas();
+            speedpaint.Width = 280;
+            speedpaint.Height = 180;
             speedPanel.Children.Add(speedpaint);
             dataLable = new Label();
             speedPanel.Children.Add(dataLable);
@@ -277,10 +281,13 @@ namespace WpfApplication1
             btn_nextFrame.Click += btn_nextframe_Click;
             controlPanel.Children.Add(btn_nextFrame);
             btn_voute = new Button();
+            btn_voute.Style = (Style)FindResource("volume_style");
             btn_voute.Click += btn_voute_Click;
             controlPanel.Children.Add(btn_voute);
             volumectrl = new Slider();
             volumectrl.Width = 80;
+            volumectrl.Maximum = 1;
+            volumectrl.Value = 0.5;
             volumectrl.ValueChanged += volume_contrl_ValueChanged;
             controlPanel.Children.Add(volumectrl);
             timedisp = new Label();
@@ -292,6 +299,7 @@ namespace WpfApplication1
             btn_speedup_previous.Click += btn_speedup_previous_Click;
             controlPanel.Children.Add(btn_speedup_previous);
             btn_play_pause = new Button();
+            btn_play_pause.Style = (Style)FindResource("play_style");
             btn_play_pause.Click += btn_play_pause_Click;
             controlPanel.Children.Add(btn_play_pause);
             btn_speedup_next = new Button();
@@ -429,6 +437,8 @@ namespace WpfApplication1
             zg = new Label();
             sensorPanel.Children.Add(zg);
             gsenseor = new Canvas();
+            gsenseor.Width = 340;
+            gsenseor.Height = 180;
             sensorPanel.Children.Add(gsenseor);
             gridbottomColumn.Children.Add(sensorPanel);
             root.Children.Add(gridbottomColumn);
@@ -460,6 +470,8 @@ namespace WpfApplication1
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
+                mediaA_postion = mediaElement.Position.TotalMilliseconds;
+                mediaB_postion = mediaElementB.Position.TotalMilliseconds;
                 MediaStatus = 2;
                 play_mode = 0;
                 timer.Stop();
@@ -604,6 +616,8 @@ namespace WpfApplication1
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
+                mediaA_postion = mediaElement.Position.TotalMilliseconds;
+                mediaB_postion = mediaElementB.Position.TotalMilliseconds;
                 MediaStatus = 2;
                 play_mode = 0;
                 timer.Stop();
@@ -868,6 +882,8 @@ namespace WpfApplication1
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
+                mediaA_postion = mediaElement.Position.TotalMilliseconds;
+                mediaB_postion = mediaElementB.Position.TotalMilliseconds;
                 MediaStatus = 2;
                 play_mode = 0;
                 timer.Stop();

@@ -260,9 +260,9 @@ namespace WpfApplication1
                     // The g-sensor line is centred the same way in gsenseor using
                     // gsensorareaWidth, sits 10 pixels left of the step position and spans 100
                     // pixels upward from ActualHeight − 60.
-                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + xxx * postion_temp-10;
+                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * postion_temp-10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + xxx * postion_temp - 10;
+                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * postion_temp - 10;
                     ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 20 - 40 - 100;
                     ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                     ZSpeed_gsensor.StrokeThickness = 1.0;
@@ -286,9 +286,6 @@ namespace WpfApplication1
                         postion_temp = Postion;
                     elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * postion_temp*postion_temp/5 + 10);
 
-
-                    // In mode 2 the g-sensor line advances by yyy for every Postion instead of by
-                    // xxx.
                     ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * Postion - 10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
                     ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * Postion - 10;

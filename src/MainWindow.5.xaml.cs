@@ -29,6 +29,7 @@ namespace WpfApplication1
 
             MediaStatus = 0;
             play_mode = 0;
+            btn_play_pause.Style = (Style)FindResource("play_style");
 
             if (timer != null)
                 timer.Stop();

@@ -250,10 +250,8 @@ namespace WpfApplication1
                         mediaElement.Position = TimeSpan.FromSeconds(times);
                 }
                 mov_contrl.Value = mediaElement.Position.TotalSeconds;
-                if ((Int32)mediaElement.Position.TotalSeconds == totalSecs)
+                if (totalSecs > 0 && (Int32)mediaElement.Position.TotalSeconds == totalSecs)
                 {
-                    mediaElement.Stop();
-                    mediaElementB.Stop();
                     timer.Stop();
                 }
                 else
@@ -265,10 +263,8 @@ namespace WpfApplication1
             if (play_mode == 1)//暂停
             {
                 mov_contrl.Value = mediaElement.Position.TotalSeconds;
-                if ((Int32)mediaElement.Position.TotalSeconds == totalSecs)
+                if (totalSecs > 0 && (Int32)mediaElement.Position.TotalSeconds == totalSecs)
                 {
-                    mediaElement.Stop();
-                    mediaElementB.Stop();
                     timer.Stop();
                 }
                 else

@@ -50,6 +50,7 @@ namespace WpfApplication1
                         System.Console.WriteLine("解码完成!");
                         framerate = get_framerate();
                         totalPoints = GetPoints();
+                        Array.Clear(gpsData, 0, gpsData.Length);
                         for (i = 0; i < totalPoints; i++)
                         {
                             ip = (IntPtr)((uint)(IntPtr)infosIntptr + i * size);
@@ -147,7 +148,9 @@ namespace WpfApplication1
                                 IntPtr intPtr = IntPtr.Zero;
                                 size = Marshal.SizeOf(typeof(GPSStruct));
                                 infosIntptr = Marshal.AllocHGlobal(size * 300);
-                                int num = PraseData(CurrentPath, infosIntptr);
+                                string path = CurrentPath;
+                                IntPtr buffer = infosIntptr;
+                                new Thread(() => PraseData(path, buffer)).Start();
                             }
                         }
                         break;
@@ -405,6 +408,7 @@ namespace WpfApplication1
                                 timer.Start();
                             }
 
+                            btn_play_pause.Style = (Style)FindResource("pause_style");
 
                             System.Windows.Controls.Panel.SetZIndex(test1, 2);
                             System.Windows.Controls.Panel.SetZIndex(test, 2);

@@ -65,6 +65,9 @@ namespace CefSharp.Wpf
             catch (COMException)
             {
             }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         public void Dispose()
