@@ -698,6 +698,7 @@ namespace WpfApplication1
                     filelist.ItemsSource = arraytemp;
                     filelist.SelectedIndex = indexvalue;
                     CurrentPath = arraytemp[indexvalue].FName;
+                    this.Play_index = indexvalue;
 
                     filelist.UpdateLayout();
 
@@ -955,7 +956,6 @@ namespace WpfApplication1
 
                 }
                 CurrentPath = dlg.FileName;
-                this.Play_index = pos;
 
                 play_mode = 0;
 
@@ -964,6 +964,7 @@ namespace WpfApplication1
                 arraytemp = arraytemp.OrderBy(s => s.FDate).ToList();
                 int index = arraytemp.FindIndex(i => i.FName.Equals(dlg.FileName));
                 pos = index;
+                this.Play_index = pos;
                 filelist.ItemsSource = null;
                 filelist.ItemsSource = arraytemp;
                 filelist.SelectedIndex = pos;

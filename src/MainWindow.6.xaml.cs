@@ -57,6 +57,7 @@ namespace WpfApplication1
             string[] files = (string[])e.Data.GetData(System.Windows.DataFormats.FileDrop);//判断是不是文件
 
             int i;
+            int count = arraytemp.Count;
 
 
             //遍历文件
@@ -94,7 +95,7 @@ namespace WpfApplication1
            
 
 
-            if (files.Length > 0)
+            if (arraytemp.Count > count)
             {
                 play_mode = 0;
                 CurrentPath = ((FileListData)filelist.Items[(filelist.Items.Count-1)]).FName.ToString();

@@ -522,6 +522,7 @@ namespace WpfApplication1
                 mainwindow.Title = mlang.chinese[0].ToString();
                 filemenu.Header = mlang.chinese[1].ToString();
                 fileopenmenu.Header = mlang.chinese[28].ToString();
+                filefolderopenmenu.Header = mlang.chinese[38].ToString();
                 processmenu.Header = mlang.chinese[39].ToString();
                 exitmenu.Header = mlang.chinese[3].ToString();
                 windows1obj.sysSetting.Title = mlang.chinese[18].ToString();
@@ -541,6 +542,9 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.chinese[25].ToString();
                 btn_add.ToolTip = mlang.chinese[26].ToString();
                 btn_del.ToolTip = mlang.chinese[27].ToString();
+                fileBtn.Header = mlang.chinese[29].ToString();
+                filedate.Header = mlang.chinese[30].ToString();
+                filesize.Header = mlang.chinese[31].ToString();
                 spdCuve.Content = mlang.chinese[33].ToString();
                 btn_snapshoot.ToolTip = mlang.chinese[17].ToString();
                 btn_max.ToolTip = mlang.chinese[34].ToString();
@@ -579,6 +583,9 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.english[25].ToString();
                 btn_add.ToolTip = mlang.english[26].ToString();
                 btn_del.ToolTip = mlang.english[27].ToString();
+                fileBtn.Header = mlang.english[29].ToString();
+                filedate.Header = mlang.english[30].ToString();
+                filesize.Header = mlang.english[31].ToString();
                 spdCuve.Content = mlang.english[33].ToString();
                 btn_snapshoot.ToolTip = mlang.english[17].ToString();
                 btn_max.ToolTip = mlang.english[34].ToString();
@@ -616,6 +623,9 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.jplish[25].ToString();
                 btn_add.ToolTip = mlang.jplish[26].ToString();
                 btn_del.ToolTip = mlang.jplish[27].ToString();
+                fileBtn.Header = mlang.jplish[29].ToString();
+                filedate.Header = mlang.jplish[30].ToString();
+                filesize.Header = mlang.jplish[31].ToString();
                 spdCuve.Content = mlang.jplish[33].ToString();
                 btn_snapshoot.ToolTip = mlang.jplish[17].ToString();
                 btn_max.ToolTip = mlang.jplish[34].ToString();
@@ -633,6 +643,7 @@ namespace WpfApplication1
                 mainwindow.Title = mlang.valish[0].ToString();
                 filemenu.Header = mlang.valish[1].ToString();
                 fileopenmenu.Header = mlang.valish[28].ToString();
+                filefolderopenmenu.Header = mlang.valish[38].ToString();
                 processmenu.Header = mlang.valish[39].ToString();
                 exitmenu.Header = mlang.valish[3].ToString();
                 windows1obj.sysSetting.Title = mlang.valish[18].ToString();
@@ -652,6 +663,9 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.valish[25].ToString();
                 btn_add.ToolTip = mlang.valish[26].ToString();
                 btn_del.ToolTip = mlang.valish[27].ToString();
+                fileBtn.Header = mlang.valish[29].ToString();
+                filedate.Header = mlang.valish[30].ToString();
+                filesize.Header = mlang.valish[31].ToString();
                 spdCuve.Content = mlang.valish[33].ToString();
                 btn_snapshoot.ToolTip = mlang.valish[17].ToString();
                 btn_max.ToolTip = mlang.valish[34].ToString();

@@ -57,9 +57,8 @@ namespace WpfApplication1
         /// </summary>
         public int processfile = 0;
         /// <summary>
-        /// Expected clip count shown in the progress label. DisplayFiles, DisplaySelectFile and
-        /// folderbrowse_Click set it, but the export click does not, because it counts into a local
-        /// of the same name.
+        /// Expected clip count shown in the progress label. DisplayFiles, DisplaySelectFile,
+        /// folderbrowse_Click and the export click set it.
         /// </summary>
         public int filetotalcnt = 0;
         public string savestr = "";
@@ -361,6 +360,8 @@ namespace WpfApplication1
                 {
                     pathselect.Text = folderDlg.SelectedPath;
                     savestr = folderDlg.SelectedPath;
+                    mainobj.defaultPath = folderDlg.SelectedPath;
+                    mainobj.fileselect = 0;
 
                     filetotalcnt = 0;
 
@@ -694,11 +695,10 @@ namespace WpfApplication1
         /// Export button. It records this window's handle for the completion message. It then
         /// either exports the selected clip, or, in folder mode, counts matching clips and starts
         /// the worker only if there is at least one. Main-window playback is stopped in both modes
-        /// before the worker starts. A blank path stops here after the first two assignments.
+        /// before the worker starts. A blank path stops here after the handle is recorded.
         /// </summary>
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            mainobj.CurrentPath = @"F:\gps播放器\新版播放器\V8\测试视频\ARC0001A.MOV";
             mainobj.windows2handle = new WindowInteropHelper(this).Handle;
 
             if (pathselect.Text.Trim().Equals(""))
@@ -729,10 +729,7 @@ namespace WpfApplication1
 
                 DirectoryInfo folderReference = new DirectoryInfo(pathselect.Text.Trim());
 
-                // This local shadows the field, so this count only decides whether the worker
-                // starts. The progress label keeps using the total from DisplayFiles or
-                // folderbrowse_Click.
-                int filetotalcnt = 0;
+                filetotalcnt = 0;
                 mainobj.MediaStatus = 0;
                 mainobj.StopPlay();
 
