@@ -542,9 +542,6 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.chinese[25].ToString();
                 btn_add.ToolTip = mlang.chinese[26].ToString();
                 btn_del.ToolTip = mlang.chinese[27].ToString();
-                fileBtn.Header = mlang.chinese[29].ToString();
-                filedate.Header = mlang.chinese[30].ToString();
-                filesize.Header = mlang.chinese[31].ToString();
                 spdCuve.Content = mlang.chinese[33].ToString();
                 btn_snapshoot.ToolTip = mlang.chinese[17].ToString();
                 btn_max.ToolTip = mlang.chinese[34].ToString();
@@ -583,9 +580,6 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.english[25].ToString();
                 btn_add.ToolTip = mlang.english[26].ToString();
                 btn_del.ToolTip = mlang.english[27].ToString();
-                fileBtn.Header = mlang.english[29].ToString();
-                filedate.Header = mlang.english[30].ToString();
-                filesize.Header = mlang.english[31].ToString();
                 spdCuve.Content = mlang.english[33].ToString();
                 btn_snapshoot.ToolTip = mlang.english[17].ToString();
                 btn_max.ToolTip = mlang.english[34].ToString();
@@ -623,9 +617,6 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.jplish[25].ToString();
                 btn_add.ToolTip = mlang.jplish[26].ToString();
                 btn_del.ToolTip = mlang.jplish[27].ToString();
-                fileBtn.Header = mlang.jplish[29].ToString();
-                filedate.Header = mlang.jplish[30].ToString();
-                filesize.Header = mlang.jplish[31].ToString();
                 spdCuve.Content = mlang.jplish[33].ToString();
                 btn_snapshoot.ToolTip = mlang.jplish[17].ToString();
                 btn_max.ToolTip = mlang.jplish[34].ToString();
@@ -663,9 +654,6 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.valish[25].ToString();
                 btn_add.ToolTip = mlang.valish[26].ToString();
                 btn_del.ToolTip = mlang.valish[27].ToString();
-                fileBtn.Header = mlang.valish[29].ToString();
-                filedate.Header = mlang.valish[30].ToString();
-                filesize.Header = mlang.valish[31].ToString();
                 spdCuve.Content = mlang.valish[33].ToString();
                 btn_snapshoot.ToolTip = mlang.valish[17].ToString();
                 btn_max.ToolTip = mlang.valish[34].ToString();
@@ -678,6 +666,10 @@ namespace WpfApplication1
                 windows2obj.exportbtn.Content = mlang.valish[44].ToString();
                 windows2obj.canclebtn.Content = mlang.valish[45].ToString();
             }
+
+            fileBtn.Header = LangText(29);
+            filedate.Header = LangText(30);
+            filesize.Header = LangText(31);
 
             #region Window2update
 
