@@ -19,7 +19,8 @@ namespace WpfApplication1
                     if (e.Args[1][0] == '-')
                     {
                         String k = e.Args[1].Substring(1);
-                        mw.times = int.Parse(k);
+                        if (!int.TryParse(k, out mw.times))
+                            mw.times = -1;
                     }
                 }
                 else
@@ -40,7 +41,8 @@ namespace WpfApplication1
                 if (k [0]=='-')
                 {
                     k = k.Substring  (1);
-                    mw.times = int.Parse (k);
+                    if (!int.TryParse (k, out mw.times))
+                        mw.times = -1;
                 }
             }
             else

@@ -804,7 +804,6 @@ namespace WpfApplication1
                 {
                     mediaB_postion -= 1000.0 / framerate;
                     mediaElementB.Position = TimeSpan.FromMilliseconds(mediaB_postion);
-                    lastclick = 1;
                 }
             }
             if (mediaA_postion - (1000.0 / framerate) > 0)
@@ -813,6 +812,7 @@ namespace WpfApplication1
                 mediaElement.Position = TimeSpan.FromMilliseconds(mediaA_postion);
                 if (lastclick == 0)
                     tempPostionback = 0;
+                lastclick = 1;
                 if (Math.Abs(tempPostionback) == framerate)
                 {
                     tempPostionback = 0;
@@ -838,7 +838,6 @@ namespace WpfApplication1
                 if (mediaB_postion - mediaElementB.Position.TotalMilliseconds >= 0)
                 {
                     mediaElementB.Position = TimeSpan.FromMilliseconds(mediaB_postion);
-                    lastclick = 0;
                 }
             }
             mediaA_postion += 1000.0 / framerate;
@@ -849,6 +848,7 @@ namespace WpfApplication1
 
             if (lastclick == 1)
                 tempPostion = 0;
+            lastclick = 0;
             if (Math.Abs(tempPostion) == framerate)
             {
                 tempPostion = 0;

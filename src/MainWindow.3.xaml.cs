@@ -284,7 +284,7 @@ namespace WpfApplication1
                         postion_temp = 240 + Postion;
                     else
                         postion_temp = Postion;
-                    elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * postion_temp*postion_temp/5 + 10);
+                    elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * postion_temp / 5 + 10);
 
                     ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * Postion - 10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
@@ -303,9 +303,9 @@ namespace WpfApplication1
  
         /// <summary>
         /// Runs when VLC finishes a file. MediaStatus is always cleared; if praseing is 0 and the
-        /// list has entries, Play_index wraps to 0 once it passes the end, that entry is selected
-        /// and played, and Play_index is left one past it. E.g. with 3 items and Play_index 3, item
-        /// 0 plays and Play_index becomes 1.
+        /// list has entries, Play_index wraps to 0 once it passes the end or is -1, that entry is
+        /// selected and played, and Play_index is left one past it. E.g. with 3 items and
+        /// Play_index 3, item 0 plays and Play_index becomes 1.
         /// </summary>
         private void myVlcControl_EndReached(VlcControl sender, VlcEventArgs<EventArgs> e)
         {
@@ -315,7 +315,7 @@ namespace WpfApplication1
                 int listcount = filelist.Items.Count;
                 if (listcount > 0)
                 {
-                    if (Play_index >= listcount)
+                    if (Play_index >= listcount || Play_index < 0)
                     {
                         Play_index = 0;
                     }
@@ -533,7 +533,7 @@ namespace WpfApplication1
                             // Extensions are compared upper-cased, so ".mov" matches ".MOV". MOV
                             // sets ext_mode to 0 and any other match sets it to 1, so ext_mode
                             // ends up set by the last matching file.
-                            if (extname.Equals(".MOV") || extname.Equals(".MP4") || extname.Equals(".TS") || extname.Equals(".TS"))
+                            if (extname.Equals(".MOV") || extname.Equals(".MP4") || extname.Equals(".TS") || extname.Equals(".AVI"))
                             {
                                 if (extname.Equals(".MOV"))
                                     ext_mode = 0;
@@ -574,11 +574,11 @@ namespace WpfApplication1
                                 fd2.Size = size.ToString("f1") + "M";
                                 int recordcount = 0;
                                 int labellength = 0;
-                                // For a four-character extension such as .MOV or .MP4, the
-                                // character at Length − 5 is the one just before the dot, so e.g.
-                                // "0001B.MOV" (index 4 is 'B') is not listed.
-                                labellength = f.Name.Length - 5;
-                                if (f.Name[labellength] != 'B')
+                                // The character just before the extension's dot is the camera
+                                // letter, so e.g. "0001B.MOV" or "0001B.TS" (index 4 is 'B') is
+                                // not listed.
+                                labellength = f.Name.Length - extname.Length - 1;
+                                if (labellength < 0 || f.Name[labellength] != 'B')
                                 {
                                     // A path already present in arraytemp is not added a second
                                     // time.
@@ -620,7 +620,7 @@ namespace WpfApplication1
                         string gpsname = "0";
 
                         extname = extname.ToUpper();
-                        if (extname.Equals(".MOV") || extname.Equals(".MP4") || extname.Equals(".TS") || extname.Equals(".TS"))
+                        if (extname.Equals(".MOV") || extname.Equals(".MP4") || extname.Equals(".TS") || extname.Equals(".AVI"))
                         {
                             if (extname.Equals(".MOV"))
                                 ext_mode = 0;
@@ -656,8 +656,8 @@ namespace WpfApplication1
                             fd2.Size = size.ToString("f1") + "M";
                             int recordcount = 0;
                             int labellength = 0;
-                            labellength = f.Name.Length - 5;
-                            if (f.Name[labellength] != 'B')
+                            labellength = f.Name.Length - extname.Length - 1;
+                            if (labellength < 0 || f.Name[labellength] != 'B')
                             {
                                 for (int j = 0; j < arraytemp.Count; j++)
                                 {
@@ -911,7 +911,7 @@ namespace WpfApplication1
                     defaultPath = dlg.FileName;
                     for (int j = 0; j < arraytemp.Count; j++)
                     {
-                        if (arraytemp[j].FName.Equals(str0))
+                        if (arraytemp[j].FName.Equals(fd.FName))
                         {
                             recordcount++;
                         }

@@ -39,7 +39,7 @@ namespace WpfApplication1
            
             play_mode = 0;//自动播放
             System.IO.FileInfo url = new System.IO.FileInfo(CurrentPath);
-            if (url.Extension.Equals(".MOV"))
+            if (url.Extension.ToUpper().Equals(".MOV"))
                 ext_mode = 0;//MOV
             else
                 ext_mode = 1;//MP4
@@ -70,7 +70,7 @@ namespace WpfApplication1
 
 
                     string FExtension = fileInfo.Extension;
-                    if (FExtension.Equals(".MOV"))
+                    if (FExtension.ToUpper().Equals(".MOV"))
                     {
                         Double filesize;
 

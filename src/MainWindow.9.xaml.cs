@@ -65,6 +65,7 @@ namespace WpfApplication1
                     {
                         if (names_temp[i].Name.Contains(win1)  && names_temp[i].Extension.Equals(".MOV"))
                         {
+                            index_temp = names_temp[i].Name.Length - 5;
                             if (names_temp[i].Name[index_temp] == 'B')
                             {
                                 win2 = names_temp[i].Name;

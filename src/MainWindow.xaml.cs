@@ -53,7 +53,7 @@ namespace WpfApplication1
                         Array.Clear(gpsData, 0, gpsData.Length);
                         for (i = 0; i < totalPoints; i++)
                         {
-                            ip = (IntPtr)((uint)(IntPtr)infosIntptr + i * size);
+                            ip = IntPtr.Add(infosIntptr, i * size);
                             gpsData[i] = (GPSStruct)Marshal.PtrToStructure(ip, typeof(GPSStruct));
                         }
                         //Nema prase ext_mode is 0
@@ -225,7 +225,7 @@ namespace WpfApplication1
                                 //遍历文件
                                 foreach (FileInfo NextFile in theFolder.GetFiles())
                                 {
-                                    if (NextFile.Name.Contains(fa) == true && (NextFile.Extension.Equals(".MOV")))
+                                    if (NextFile.Name.Contains(fa) == true && (NextFile.Extension.ToUpper().Equals(".MOV")))
                                     {
                                         if (NextFile.Name.Length == 11)
                                         {
@@ -258,6 +258,7 @@ namespace WpfApplication1
                                 {
                                     mediaElementB.Source = new Uri(pathA);
                                     mediaElementB.Volume = 0;
+                                    mediaElementB.MediaOpened -= mediaElementB_MediaOpened;
                                     mediaElementB.MediaOpened += new RoutedEventHandler(mediaElementB_MediaOpened);
                                 }
                                 if (File.Exists(fpath))
@@ -371,6 +372,7 @@ namespace WpfApplication1
                                     {
                                         mediaElementB.Source = new Uri(pathA);
                                         mediaElementB.Volume = 0;
+                                        mediaElementB.MediaOpened -= mediaElementB_MediaOpened;
                                         mediaElementB.MediaOpened += new RoutedEventHandler(mediaElementB_MediaOpened);
                                     }
                                     if (File.Exists(fpath))

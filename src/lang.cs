@@ -309,7 +309,7 @@ namespace WpfApplication1
             "Add file",
             "delete Files",
             "mở",
-            "mở......",
+            "Tên tệp",
             //30 - 32 FileList
             "ngày",
             "K.cỡ",
