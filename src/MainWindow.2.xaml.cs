@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -65,20 +66,20 @@ namespace WpfApplication1
                     {
                         if (gpsData[Postion].rmcinfo.EWInd == 'E')
                         {
-                            longitude = jingdu.ToString();
+                            longitude = jingdu.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            longitude = (-jingdu).ToString();
+                            longitude = (-jingdu).ToString(CultureInfo.InvariantCulture);
                         }
 
                         if (gpsData[Postion].rmcinfo.NSInd == 'N')
                         {
-                            latitude = weidu.ToString();
+                            latitude = weidu.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            latitude = (-weidu).ToString();
+                            latitude = (-weidu).ToString(CultureInfo.InvariantCulture);
                         }
 
                         if (inital == 0)
@@ -96,20 +97,20 @@ namespace WpfApplication1
                 {
                     if (gpsData[Postion].rmcinfo.EWInd == 'E')
                     {
-                        longitude = jingdu.ToString();
+                        longitude = jingdu.ToString(CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        longitude = (-jingdu).ToString();
+                        longitude = (-jingdu).ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (gpsData[Postion].rmcinfo.NSInd == 'N')
                     {
-                        latitude = weidu.ToString();
+                        latitude = weidu.ToString(CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        latitude = (-weidu).ToString();
+                        latitude = (-weidu).ToString(CultureInfo.InvariantCulture);
                     }
 
                     if (inital == 0)
@@ -449,7 +450,7 @@ namespace WpfApplication1
                 speedpaint.Children.Add(my6);
                 SpeedCureveMode = 3;
             }
-            else if (imaxsudu > 149 && imaxsudu <= 200)
+            else if (imaxsudu > 149)
             {
 
 
@@ -744,9 +745,9 @@ namespace WpfApplication1
                 else if (TimeCureveMode == 2)
                 {
                     sudu = (uint)(gpsData[i / 5 * 5].rmcinfo.sudu);
-                    gx = (gpsData[i / 5 * 5].gs_data.Xacc * 1.0) / 49.0;
-                    gy = (gpsData[i / 5 * 5].gs_data.Yacc * 1.0) / 49.0;
-                    gz = (gpsData[i / 5 * 5].gs_data.Zacc * 1.0) / 49.0;
+                    gx = (gpsData[i / 5 * 5].gs_data.Xacc * 1.0) / 1000.0;
+                    gy = (gpsData[i / 5 * 5].gs_data.Yacc * 1.0) / 1000.0;
+                    gz = (gpsData[i / 5 * 5].gs_data.Zacc * 1.0) / 1000.0;
                 }
 
                 float speed = 0;
@@ -967,10 +968,10 @@ namespace WpfApplication1
                     }
                     Ylineshow1 = r1;
 
-                    r2.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * i;
-                    r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 20 - (int)(gy * 25.0));
-                    r2.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * i;
-                    r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 20 - (int)(gy * 25.0) + 1);
+                    r2.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0));
+                    r2.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1);
 
                     r2.Stroke = new SolidColorBrush(Colors.Blue);
                     r2.StrokeThickness = 1.0;
@@ -988,9 +989,9 @@ namespace WpfApplication1
                     }
                     Ylineshow2 = r2;
 
-                    r3.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * i;
+                    r3.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
                     r3.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0));
-                    r3.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * i;
+                    r3.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
                     r3.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1);
 
                     r3.Stroke = new SolidColorBrush(Colors.Green);

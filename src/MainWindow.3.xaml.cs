@@ -11,6 +11,7 @@
  * hwnd before any 8246 message is sent.
  */
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -71,19 +72,19 @@ namespace WpfApplication1
                 // other than 'N' below.
                 if (gpsData[Postion].rmcinfo.EWInd == 'E')
                 {
-                    lon = lon_temp.ToString("F5");
+                    lon = lon_temp.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    lon = (-lon_temp).ToString("F5");
+                    lon = (-lon_temp).ToString("F5", CultureInfo.InvariantCulture);
                 }
                 if (gpsData[Postion].rmcinfo.NSInd == 'N')
                 {
-                    lat = lat_temp.ToString("F5");
+                    lat = lat_temp.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    lat = (-lat_temp).ToString("F5");
+                    lat = (-lat_temp).ToString("F5", CultureInfo.InvariantCulture);
                 }
                 latLable.Content = lat;
                 lonLable.Content = lon;
@@ -286,9 +287,9 @@ namespace WpfApplication1
                         postion_temp = Postion;
                     elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * postion_temp / 5 + 10);
 
-                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * Postion - 10;
+                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (Postion / 5) - 10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * Postion - 10;
+                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (Postion / 5) - 10;
                     ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 20 - 40 - 100;
                     ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                     ZSpeed_gsensor.StrokeThickness = 1.0;

@@ -402,7 +402,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(lblspeed5);
                     SpeedCureveMode = 3;
                 }
-                else if ((max_speed_display > 149) && (max_speed_display <= 200))
+                else if (max_speed_display > 149)
                 {
                     System.Windows.Controls.Label lblspeed = new System.Windows.Controls.Label();
                     lblspeed.FontSize = 8;
@@ -499,9 +499,9 @@ namespace WpfApplication1
                     int v_display = (int)v;
 
 
-                    if (TimeCureveMode == 1)
+                    if (TimeCureveMode == 1 || TimeCureveMode == 2)
                     {
-                        lshaper1.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * i + 10;
+                        lshaper1.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? i / 5 : i) + 10;
                         if (SpeedCureveMode == 1)
                         {
                             lshaper1.Y1 = (int)(speedpaint.ActualHeight - 30 - 40 + 10) - ((int)(v * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)));
@@ -519,7 +519,7 @@ namespace WpfApplication1
                             lshaper1.Y1 = (int)(speedpaint.ActualHeight - 30 - 40 + 10) - ((int)(v * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0)));
                         }
 
-                        lshaper1.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * i + 10;
+                        lshaper1.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? i / 5 : i) + 10;
 
                         if (SpeedCureveMode == 1)
                         {
@@ -802,9 +802,9 @@ namespace WpfApplication1
                     else if (TimeCureveMode == 2)
                     {
                         v_uu = (uint)(gpsData[(i) / 5*5 ].rmcinfo.sudu);
-                        ccaccX = gpsData[(i) /5*5 ].gs_data.Xacc * 1.0 / 49.0;
-                        ccaccY = gpsData[(i) /5*5].gs_data.Yacc * 1.0 / 49.0;
-                        ccaccZ = gpsData[(i) /5*5 ].gs_data.Zacc * 1.0 / 49.0;
+                        ccaccX = gpsData[(i) /5*5 ].gs_data.Xacc * 1.0 / 1000.0;
+                        ccaccY = gpsData[(i) /5*5].gs_data.Yacc * 1.0 / 1000.0;
+                        ccaccZ = gpsData[(i) /5*5 ].gs_data.Zacc * 1.0 / 1000.0;
                     }
                     ccaccX = ccaccX * 2;
                     ccaccY = ccaccY * 2;
@@ -908,9 +908,9 @@ namespace WpfApplication1
 
 
                         clshaper0 = clshaper00;
-                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i;
+                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
                         clshaper11.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25));
-                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i;
+                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
                         clshaper11.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25) + 1);
                         clshaper11.Stroke = new SolidColorBrush(Colors.Blue);
                         clshaper11.StrokeThickness = 1;
@@ -930,9 +930,9 @@ namespace WpfApplication1
                         }
 
                         clshaper1 = clshaper11;
-                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i;
+                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
                         clshaper22.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25));
-                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i;
+                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
                         clshaper22.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25) + 1);
                         clshaper22.Stroke = new SolidColorBrush(Colors.Green);
                         clshaper22.StrokeThickness = 1;
@@ -960,7 +960,8 @@ namespace WpfApplication1
                         ZSpeed_gsensor.Y2 = (int)(gsenseor.ActualHeight - 120 - 40);
                         ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                         ZSpeed_gsensor.StrokeThickness = 1;
-                        gsenseor.Children.Add(ZSpeed_gsensor);
+                        if (!gsenseor.Children.Contains(ZSpeed_gsensor))
+                            gsenseor.Children.Add(ZSpeed_gsensor);
                     }
 
 
@@ -979,7 +980,8 @@ namespace WpfApplication1
                 ZSpeed_gsensor.Y1 = (int)(gsenseor.ActualHeight - 20 - 40);
                 ZSpeed_gsensor.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
                 ZSpeed_gsensor.Y2 = (int)(gsenseor.ActualHeight - 120 - 40);
-                gsenseor.Children.Add(ZSpeed_gsensor);
+                if (!gsenseor.Children.Contains(ZSpeed_gsensor))
+                    gsenseor.Children.Add(ZSpeed_gsensor);
 
 
                 elisp.Width = 10;

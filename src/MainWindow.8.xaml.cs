@@ -340,7 +340,7 @@ namespace WpfApplication1
 
 
                 }
-                else if (ddd > 149 && ddd <= 200)
+                else if (ddd > 149)
                 {
                     Label txt1 = new Label();
                     txt1.FontSize = 8;
@@ -421,9 +421,9 @@ namespace WpfApplication1
                     {
                         FfValue = (float)((nowvalue) * 1.852 * 0.621372);
                     }
-                    if (TimeCureveMode == 1)
+                    if (TimeCureveMode == 1 || TimeCureveMode == 2)
                     {
-                        p1.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (index) + 10;
+                        p1.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? index / 5 : index) + 10;
                         if (SpeedCureveMode == 1)
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50));
                         else if (SpeedCureveMode == 2)
@@ -432,7 +432,7 @@ namespace WpfApplication1
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150));
                         else if (SpeedCureveMode == 4)
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200));
-                        p1.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * index + 10;
+                        p1.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? index / 5 : index) + 10;
                         if (SpeedCureveMode == 1)
                             p1.Y2 = (int)speedpaint.ActualHeight - 30 - 40 + 10 - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50)) + 1;
                         else if (SpeedCureveMode == 2)
@@ -673,9 +673,9 @@ namespace WpfApplication1
                     else if (TimeCureveMode == 2)
                     {
                         nowvalue = (uint)(gpsData[(index / 5) * 5].rmcinfo.sudu);
-                        Xvalue = ((double)gpsData[(index / 5) * 5].gs_data.Xacc / 49);
-                        Yvalue = ((double)gpsData[(index / 5) * 5].gs_data.Yacc / 49);
-                        Zvalue = ((double)gpsData[(index / 5) * 5].gs_data.Zacc / 49);
+                        Xvalue = ((double)gpsData[(index / 5) * 5].gs_data.Xacc / 1000);
+                        Yvalue = ((double)gpsData[(index / 5) * 5].gs_data.Yacc / 1000);
+                        Zvalue = ((double)gpsData[(index / 5) * 5].gs_data.Zacc / 1000);
                     }
                     Xvalue = Xvalue * 2;
                     Yvalue = Yvalue * 2;
@@ -762,9 +762,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempXX = p1;
-                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index;
+                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
                         p1_1.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25);
-                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index;
+                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
                         p1_1.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25) + 1;
                         p1_1.Stroke = new SolidColorBrush(Colors.Blue);
                         p1_1.StrokeThickness = 1;
@@ -781,9 +781,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempYY = p1_1;
-                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index;
+                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
                         p1_2.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25);
-                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index;
+                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
                         p1_2.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25) + 1;
                         p1_2.Stroke = new SolidColorBrush(Colors.Green);
                         p1_2.StrokeThickness = 1;
@@ -807,7 +807,8 @@ namespace WpfApplication1
                         ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
                         ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                         ZSpeed_gsensor.StrokeThickness = 1;
-                        gsenseor.Children.Add(ZSpeed_gsensor);
+                        if (!gsenseor.Children.Contains(ZSpeed_gsensor))
+                            gsenseor.Children.Add(ZSpeed_gsensor);
                     }
 
 
@@ -823,7 +824,8 @@ namespace WpfApplication1
                 ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
                 ZSpeed_gsensor.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
                 ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
-                gsenseor.Children.Add(ZSpeed_gsensor);
+                if (!gsenseor.Children.Contains(ZSpeed_gsensor))
+                    gsenseor.Children.Add(ZSpeed_gsensor);
                 elisp.Width = 10;
                 elisp.Height = 10;
 

@@ -351,7 +351,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(tl_6);
                     SpeedCureveMode = 3;
                 }
-                else if (maxspeed_speed > 149 && maxspeed_speed <= 200)
+                else if (maxspeed_speed > 149)
                 {
                     Label tl_1 = new Label();
                     tl_1.FontSize = 8;
@@ -803,9 +803,9 @@ namespace WpfApplication1
 
                         lastRealGLine = realGLine;
 
-                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i);
+                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
                         XGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25))));
-                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i);
+                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
                         XGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25)))) + 1;
                         XGLine.Stroke = new SolidColorBrush(Colors.Blue);
                         XGLine.StrokeThickness = 1;
@@ -825,9 +825,9 @@ namespace WpfApplication1
                         }
 
                         lastXGLine = XGLine;
-                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i);
+                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
                         YGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25))));
-                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i);
+                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
                         YGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25)))) + 1;
                         YGLine.Stroke = new SolidColorBrush(Colors.Green);
                         YGLine.StrokeThickness = 1;
@@ -858,7 +858,8 @@ namespace WpfApplication1
 
 
 
-                        gsenseor.Children.Add(this.ZSpeed_gsensor);
+                        if (!gsenseor.Children.Contains(this.ZSpeed_gsensor))
+                            gsenseor.Children.Add(this.ZSpeed_gsensor);
                     }
 
 
