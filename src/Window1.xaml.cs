@@ -116,13 +116,19 @@ namespace WpfApplication1
             // commas depends on this order.
             string strCont = this.mainobj.languangeindex + "," + this.mainobj.unitindex + "," + this.mainobj.mapindex + "," + this.mainobj.playbackfastslow + ","+this.mainobj.playbackspeed;
             // FileMode.Create replaces any existing file. An exception here or while writing
-            // leaves the handler before Hide and UpdateUI run.
+            // leaves the handler before Hide and UpdateUI run, with the file closed.
             myFs = new FileStream(file, FileMode.Create, FileAccess.Write);
-            // Encoding.Default writes in the system's ANSI code page, not UTF-8.
-            byte[] bytes = System.Text.Encoding.Default.GetBytes(strCont);
-            myFs.Write(bytes, 0, bytes.Length);
-            myFs.Flush();
-            myFs.Close();
+            try
+            {
+                // Encoding.Default writes in the system's ANSI code page, not UTF-8.
+                byte[] bytes = System.Text.Encoding.Default.GetBytes(strCont);
+                myFs.Write(bytes, 0, bytes.Length);
+                myFs.Flush();
+            }
+            finally
+            {
+                myFs.Close();
+            }
             #endregion
 
             this.Hide();

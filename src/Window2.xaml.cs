@@ -11,6 +11,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Interop;
@@ -177,14 +178,15 @@ namespace WpfApplication1
                                     // indices 6 and 7, '1' and 'A', and fails. ARC0001AG.MOV has
                                     // length 13: index 8 is 'G', so the first test fails, while
                                     // indices 7 and 8 are 'A' and 'G' and the second succeeds.
-                                    // Unlike the export loop, no name length is required here.
+                                    // Unlike the export loop, no name length is required here;
+                                    // a name too short for a test just fails it.
                                     int len = file.Name.Length - 5;
-                                    if (file.Name[len] == 'A' )
+                                    if (len >= 0 && file.Name[len] == 'A' )
                                     {
                                         filetotalcnt++;
                                     }
                                     len = file.Name.Length - 6;
-                                    if (file.Name[len] == 'A' && file.Name[len+1] == 'G')
+                                    if (len >= 0 && file.Name[len] == 'A' && file.Name[len+1] == 'G')
                                     {
                                         filetotalcnt++;
                                     }
@@ -225,12 +227,12 @@ namespace WpfApplication1
                             if (ss.Equals(".MOV"))
                             {
                                 int len = file.Name.Length - 5;
-                                if (file.Name[len] == 'A')
+                                if (len >= 0 && file.Name[len] == 'A')
                                 {
                                     filetotalcnt++;
                                 }
                                 len = file.Name.Length - 6;
-                                if (file.Name[len] == 'A' && file.Name[len + 1] == 'G')
+                                if (len >= 0 && file.Name[len] == 'A' && file.Name[len + 1] == 'G')
                                 {
                                     filetotalcnt++;
                                 }
@@ -385,12 +387,12 @@ namespace WpfApplication1
                                 if (ss.Equals(".MOV"))
                                 {
                                     int len = file.Name.Length - 5;
-                                    if (file.Name[len] == 'A')
+                                    if (len >= 0 && file.Name[len] == 'A')
                                     {
                                         filetotalcnt++;
                                     }
                                     len = file.Name.Length - 6;
-                                    if (file.Name[len] == 'A' && file.Name[len + 1] == 'G')
+                                    if (len >= 0 && file.Name[len] == 'A' && file.Name[len + 1] == 'G')
                                     {
                                         filetotalcnt++;
                                     }
@@ -425,12 +427,12 @@ namespace WpfApplication1
                             if (ss.Equals(".MOV"))
                             {
                                 int len = file.Name.Length - 5;
-                                if (file.Name[len] == 'A')
+                                if (len >= 0 && file.Name[len] == 'A')
                                 {
                                     filetotalcnt++;
                                 }
                                 len = file.Name.Length - 6;
-                                if (file.Name[len] == 'A' && file.Name[len + 1] == 'G')
+                                if (len >= 0 && file.Name[len] == 'A' && file.Name[len + 1] == 'G')
                                 {
                                     filetotalcnt++;
                                 }
@@ -950,8 +952,8 @@ namespace WpfApplication1
                                         // are written back, so any later fields are dropped. A
                                         // sentence with fewer than 13 fields throws inside the
                                         // try, and only its line is skipped.
-                                        arry_str[3] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.weidu).ToString("F6");
-                                        arry_str[5] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.jingdu).ToString("F6");
+                                        arry_str[3] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.weidu).ToString("F6", CultureInfo.InvariantCulture);
+                                        arry_str[5] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.jingdu).ToString("F6", CultureInfo.InvariantCulture);
                                         arry_str[12] = arry_str[12].TrimEnd('\0');
 
                                         sw.WriteLine(arry_str[0] + "," + arry_str[1] + "," + arry_str[2] + "," + arry_str[3] + "," + arry_str[4] + "," + arry_str[5] + "," + arry_str[6] +
@@ -975,8 +977,8 @@ namespace WpfApplication1
                                         // GGA gets the same replacement in fields 2 and 4. It
                                         // keeps fields 0 to 14, so it needs at least 15 fields or
                                         // its line is skipped.
-                                        arry_str[2] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.weidu).ToString("F6");
-                                        arry_str[4] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.jingdu).ToString("F6");
+                                        arry_str[2] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.weidu).ToString("F6", CultureInfo.InvariantCulture);
+                                        arry_str[4] = mainobj.change_to_dofen(mainobj.gpsData[i].rmcinfo.jingdu).ToString("F6", CultureInfo.InvariantCulture);
                                         arry_str[12] = arry_str[12].TrimEnd('\0');
 
                                         sw.WriteLine(arry_str[0] + "," + arry_str[1] + "," + arry_str[2] + "," + arry_str[3] + "," + arry_str[4] + "," + arry_str[5] + "," + arry_str[6] +
@@ -1008,19 +1010,19 @@ namespace WpfApplication1
                             }
                             sw.Close();
                             fs.Close();
-
+                            // The total shown is the field value from the last DisplayFiles,
+                            // DisplaySelectFile or folderbrowse_Click call, not the export click's
+                            // own count.
+                            processfile++;
                         }
                         catch (Exception ex)
                         {
-                            // If the file cannot be opened, the error only goes to the console.
-                            // The counter still advances and the event is still set below, so the
-                            // worker never waits forever on a failed file.
+                            // A file that cannot be written is shown to the user and not counted
+                            // as processed. The event is still set below, so the worker never
+                            // waits forever on a failed file.
                             Console.WriteLine(ex.ToString());
+                            System.Windows.MessageBox.Show(this, ex.Message);
                         }
-                        // The total shown is the field value from the last DisplayFiles,
-                        // DisplaySelectFile or folderbrowse_Click call, not the export click's own
-                        // count.
-                        processfile++;
                         if (mainobj.languangeindex.Equals("1"))
                         {
                             infolabel.Content = "文件总数:" + filetotalcnt.ToString() + "/已处理:" + processfile.ToString();
