@@ -107,11 +107,11 @@ namespace WpfApplication1
             SourceInitialized += win_SourceInitialized;
         }
 
-        public class c
+        public class FileNameFinder
         {
             public string ForFindStr = "";
 
-            public bool MatchReportDate(FileListData d)
+            public bool MatchFileName(FileListData d)
             {
                 return d.FName.Equals(ForFindStr);
             }

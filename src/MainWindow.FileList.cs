@@ -34,7 +34,7 @@ namespace WpfApplication1
             openFileDialog.Filter = "(*.MOV,*.AVI,*MP4,*.TS)|*.MOV;*.AVI;*.MP4;*.TS";
             if (openFileDialog.ShowDialog() == true)
             {
-                c myc = new c();
+                FileNameFinder finder = new FileNameFinder();
                 string path = openFileDialog.FileName;
                 string folderPath = path.Remove(path.LastIndexOf('\\'));
                //項目地址是從openFileDialog產生，
@@ -49,40 +49,39 @@ namespace WpfApplication1
 
                 StopPlayinitUI(); //由於重新選取檔案，進行
                 int index = -1;
-                int index1 = -1;
                 string opennamepre = path.Substring(path.LastIndexOf("\\") + 1, path.LastIndexOf(".") - path.LastIndexOf("\\")-1);
-                myc.ForFindStr = ""; //先清空先前找到的參考檔名, 重新尋找Index
-                string win1="", win2 = "", win3 = "";
+                finder.ForFindStr = ""; //先清空先前找到的參考檔名, 重新尋找Index
+                string namepre="", nameB = "", nameA = "";
 
                 if (ext_mode == 0) //存檔檔名格式  D_20190930113531A_0.MOV 從最後A_0 尾數隻一碼
                 {
                     FileInfo fi_temp = new FileInfo(path);
-                    win1 = opennamepre.Remove(opennamepre.Length - 1, 1);
+                    namepre = opennamepre.Remove(opennamepre.Length - 1, 1);
                     int index_temp = 0;
                     DirectoryInfo TheFolder_temp = new DirectoryInfo(fi_temp.DirectoryName);
                     FileInfo[] names_temp = TheFolder_temp.GetFiles();
                     for (int i=0;i<names_temp.Length;i++)
                     {
-                        if (names_temp[i].Name.Contains(win1)  && names_temp[i].Extension.Equals(".MOV"))
+                        if (names_temp[i].Name.Contains(namepre)  && names_temp[i].Extension.Equals(".MOV"))
                         {
                             index_temp = names_temp[i].Name.Length - 5;
                             if (names_temp[i].Name[index_temp] == 'B')
                             {
-                                win2 = names_temp[i].Name;
+                                nameB = names_temp[i].Name;
                             }
                             index_temp = names_temp[i].Name.Length - 6;
                             if ((names_temp[i].Name[index_temp] == 'A') && (names_temp[i].Name[index_temp + 1] == 'G'))
                             {
 
-                                win3 = names_temp[i].Name;
-                                myc.ForFindStr = TheFolder_temp + "\\" + win3;
+                                nameA = names_temp[i].Name;
+                                finder.ForFindStr = TheFolder_temp + "\\" + nameA;
                             }
                             index_temp = names_temp[i].Name.Length - 5;
                             if (names_temp[i].Name[index_temp] == 'A')
                             {
 
-                                win3 = names_temp[i].Name;
-                                myc.ForFindStr = TheFolder_temp + "\\" + win3;
+                                nameA = names_temp[i].Name;
+                                finder.ForFindStr = TheFolder_temp + "\\" + nameA;
                             }
                         }
                     }
@@ -90,58 +89,57 @@ namespace WpfApplication1
                 else //存檔檔名格式 D_20190930101907A.TS
                 {
                     FileInfo fi_temp = new FileInfo(path);
-                    win1 = opennamepre.Remove(opennamepre.Length - 1, 1);
+                    namepre = opennamepre.Remove(opennamepre.Length - 1, 1);
                     int index_temp = 0;
                     DirectoryInfo TheFolder_temp = new DirectoryInfo(fi_temp.DirectoryName);
                     FileInfo[] names_temp = TheFolder_temp.GetFiles();
                     //TS尋找
                     for (int i = 0; i < names_temp.Length; i++)
                     {
-                        if (names_temp[i].Name.Contains(win1) && names_temp[i].Extension.Equals(".TS"))
+                        if (names_temp[i].Name.Contains(namepre) && names_temp[i].Extension.Equals(".TS"))
                         {
                             index_temp = names_temp[i].Name.Length - 4;
-                            if (names_temp[i].Name[index_temp] == 'A') win3 = names_temp[i].Name;
-                            if (names_temp[i].Name[index_temp] == 'B') win2 = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'A') nameA = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'B') nameB = names_temp[i].Name;
                             
                         }
                     }
                     //MP4尋找
                     for (int i = 0; i < names_temp.Length; i++)
                     {
-                        if (names_temp[i].Name.Contains(win1) && names_temp[i].Extension.Equals(".MP4"))
+                        if (names_temp[i].Name.Contains(namepre) && names_temp[i].Extension.Equals(".MP4"))
                         {
                             index_temp = names_temp[i].Name.Length - 5;
-                            if (names_temp[i].Name[index_temp] == 'A') win3 = names_temp[i].Name;
-                            if (names_temp[i].Name[index_temp] == 'B') win2 = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'A') nameA = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'B') nameB = names_temp[i].Name;
                         }
                     }
                     //AVI尋找
                     for (int i = 0; i < names_temp.Length; i++)
                     {
-                        if (names_temp[i].Name.Contains(win1) && names_temp[i].Extension.Equals(".AVI"))
+                        if (names_temp[i].Name.Contains(namepre) && names_temp[i].Extension.Equals(".AVI"))
                         {
                             index_temp = names_temp[i].Name.Length - 5;
-                            if (names_temp[i].Name[index_temp] == 'A') win3 = names_temp[i].Name;
-                            if (names_temp[i].Name[index_temp] == 'B') win2 = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'A') nameA = names_temp[i].Name;
+                            if (names_temp[i].Name[index_temp] == 'B') nameB = names_temp[i].Name;
                         }
                     }
                 }
 
-                if (!win3.Equals(""))
+                if (!nameA.Equals(""))
                 {
-                    string fileName = folderPath + "\\" + win3;
+                    string fileName = folderPath + "\\" + nameA;
                     FileListData mydata = new FileListData();
                     FileInfo fi_temp = new FileInfo(fileName);
                     mydata.FName = fileName;
-                    mydata.FNamestr = win3;
-                    mydata.FDate = string.Format("{0:G}", fi_temp.LastWriteTime);
+                    mydata.FNamestr = nameA;
                     mydata.FDate = fi_temp.LastWriteTime.Year + "-" + fi_temp.LastWriteTime.Month.ToString("D2") + "-" + fi_temp.LastWriteTime.Day.ToString("D2") + " "
                         + fi_temp.LastWriteTime.Hour.ToString("D2") + ":" + fi_temp.LastWriteTime.Minute.ToString("D2") + ":" + fi_temp.LastWriteTime.Second.ToString("D2");
-                    size = (double) fi_temp.Length / (double) 1048576.0;
+                    size = fi_temp.Length / 1048576.0;
                     mydata.Size = size.ToString("f1") + "M";
                     int repeat_temp = 0;
-                    int index_temp = win3.Length -5;
-                    if (!(win3[index_temp] == 'B'))
+                    int index_temp = nameA.Length -5;
+                    if (!(nameA[index_temp] == 'B'))
                     {
                         for (int i = 0; i < arraytemp.Count; i++)
                         {
@@ -153,25 +151,21 @@ namespace WpfApplication1
                         if (repeat_temp == 0) arraytemp.Add(mydata);
                     }
                 }
-                if (!win2.Equals(""))
+                if (!nameB.Equals(""))
                 {
-                    string fileName = folderPath + "\\" + win2;
+                    string fileName = folderPath + "\\" + nameB;
                     FileListData mydata = new FileListData();
                     FileInfo fi_temp2 = new FileInfo(fileName);
                     mydata.FName = fileName;
-                    mydata.FNamestr = win2;
-                    mydata.FDate = string.Format("{0:G}", fi_temp2.LastWriteTime);
+                    mydata.FNamestr = nameB;
                     mydata.FDate = fi_temp2.LastWriteTime.Year + "-" + fi_temp2.LastWriteTime.Month.ToString("D2") + "-" + fi_temp2.LastWriteTime.Day.ToString("D2") + " "
                         + fi_temp2.LastWriteTime.Hour.ToString("D2") + ":" + fi_temp2.LastWriteTime.Minute.ToString("D2") + ":" + fi_temp2.LastWriteTime.Second.ToString("D2");
-                    size = (double)fi_temp2.Length / (double)1048576.0;
+                    size = fi_temp2.Length / 1048576.0;
                     mydata.Size = size.ToString("f1") + "M";
-                    int repeat_temp = 0;
-                    
                 }
 
                 arraytemp = arraytemp.OrderBy(s => s.FDate).ToList();
-                Int32 index_findstr = arraytemp.FindIndex(myc.MatchReportDate); //將串列內含串的項目轉為Index indexfindstr
-                index = index_findstr;
+                index = arraytemp.FindIndex(finder.MatchFileName); //將串列內含串的項目轉為Index
 
                 filelist.ItemsSource = null;
                 filelist.ItemsSource = arraytemp;
@@ -201,8 +195,6 @@ namespace WpfApplication1
         {
             try
             {
-                rowselect = this.rowselect; //設定檔列表目前選取的行讀數, 用此數值判別並清空之前選取行, 背景顏色恢復
-
                 var rowselect_p = filelist.ItemContainerGenerator.ContainerFromIndex(rowselect) as DataGridRow;
                 if (rowselect_p != null)
                 {
@@ -226,7 +218,7 @@ namespace WpfApplication1
 
                 if (datagridrow_p != null)
                 {
-                    string path = ((FileListData)(datagridrow_p.Item)).FName.ToString();
+                    string path = ((FileListData)datagridrow_p.Item).FName;
                     CurrentPath = path;
                     play_mode = 0;
 
@@ -234,17 +226,12 @@ namespace WpfApplication1
                     if (fi.Extension.Equals(".MOV")) ext_mode = 0; else ext_mode = 1;
                     StopPlayinitUI(); //由於重新選取檔案，進行
                     PlayNewFile(CurrentPath);
-                    var metroAnimations = row_p.Style;
-                    Setter metroSetters = new Setter();
-
-                    Trigger metroTriggers = new Trigger();
-
                     rowselect = filelist.SelectedIndex; //設定檔列表目前選取的行讀數, 用此數值判別並清空之前選取行, 背景顏色恢復
                 }
                 speed_next_right = 1;
                 beilv.Content = speed_next_right.ToString() + "X";
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 
             }
