@@ -32,8 +32,6 @@ namespace WpfApplication1
         {
             int i;
             IntPtr ip;
-            float tempsud;
-            int ltemp;
             int x;
             IntPtr Mhwnd;
 
@@ -57,8 +55,6 @@ namespace WpfApplication1
                             gpsData[i] = (GPSStruct)Marshal.PtrToStructure(ip, typeof(GPSStruct));
                         }
                         //Nema prase ext_mode is 0
-                        tempsud = 0;
-                        ltemp = 0;
                         //so we should merge sudu
                         if (ext_mode == 0)
                         {
@@ -125,7 +121,7 @@ namespace WpfApplication1
                             {
                                 threadTimer.Change(-1, 0);
                             }
-                            catch (Exception e)
+                            catch (Exception)
                             {
                                 // do nothing.
                             }
@@ -145,7 +141,6 @@ namespace WpfApplication1
                             {
                                 praseing = 1;
                                 RisterHandle(hwnd);
-                                IntPtr intPtr = IntPtr.Zero;
                                 size = Marshal.SizeOf(typeof(GPSStruct));
                                 infosIntptr = Marshal.AllocHGlobal(size * 300);
                                 string path = CurrentPath;
@@ -264,7 +259,6 @@ namespace WpfApplication1
                                 if (File.Exists(fpath))
                                 {
                                     mediaElement.Source = new Uri(fpath);
-                                    String temps = "";
                                 }
 
                                 if (File.Exists(fpath))
@@ -427,19 +421,15 @@ namespace WpfApplication1
                             mediaElementB.Height = video2.ActualHeight;
                             mediaElement.Width = video1.ActualWidth;
                             mediaElement.Height = video1.ActualHeight;
-                            Setter s;
                             DataGridRow thisRow = (DataGridRow)filelist.ItemContainerGenerator.ContainerFromIndex(filelist.SelectedIndex);
                             if (thisRow != null)
                             {
-                                Style rowStyle = thisRow.Style;
-                                Trigger trigger = null;
-                                s = new Setter();
                                 thisRow.Background = new SolidColorBrush(Colors.Blue);
                                 rowselect = filelist.SelectedIndex;
                             }
 
                         }
-                        catch (Exception e0)
+                        catch (Exception)
                         {
                             playstatusmenu.Header = "";
                         }
@@ -552,7 +542,6 @@ namespace WpfApplication1
                 btn_nextFrame.ToolTip = mlang.chinese[37].ToString();
                 windows2obj.Title = mlang.chinese[39].ToString();
                 windows2obj.folderselectlable.Content = mlang.chinese[40].ToString();
-                windows2obj.folderbrowse.Content = mlang.chinese[41].ToString();
                 windows2obj.folderbrowse.Content = mlang.chinese[41].ToString();
                 windows2obj.exportbtn.Content = mlang.chinese[44].ToString();
                 windows2obj.canclebtn.Content = mlang.chinese[45].ToString();
