@@ -52,9 +52,6 @@ namespace WpfApplication1
             if (Postion == -1) return;
             if (initSmallMaped == 0)
             {
-                if (ext_mode == 0)
-                {
-                }
                 initSmallMap();
             }
             else
@@ -66,8 +63,8 @@ namespace WpfApplication1
                 // jingdu and weidu are held without sign; the sign comes from EWInd and NSInd
                 // below, and F5 keeps five decimals, e.g. jingdu 108.5 with EWInd 'W' gives
                 // "-108.50000".
-                lon_temp = (float)(gpsData[Postion].rmcinfo.jingdu * 1.0);
-                lat_temp = (float)(gpsData[Postion].rmcinfo.weidu * 1.0);
+                lon_temp = gpsData[Postion].rmcinfo.jingdu;
+                lat_temp = gpsData[Postion].rmcinfo.weidu;
                 // Any EWInd other than 'E', including 0, negates the value; likewise any NSInd
                 // other than 'N' below.
                 if (gpsData[Postion].rmcinfo.EWInd == 'E')
@@ -103,9 +100,9 @@ namespace WpfApplication1
                         gpsData[Postion].gs_data.Xacc=gpsData[Postion].gs_data.Xacc-1000;
                     if (gpsData[Postion].gs_data.Xacc<-1000)
                         gpsData[Postion].gs_data.Xacc=gpsData[Postion].gs_data.Xacc+1000;
-                    x = gpsData[Postion].gs_data.Xacc* 1.0 / 1000.0 / 1.0;
-                    y = gpsData[Postion].gs_data.Yacc* 1.0 / 1000.0 / 1.0;
-                    z = gpsData[Postion].gs_data.Zacc* 1.0 / 1000.0 / 1.0;
+                    x = gpsData[Postion].gs_data.Xacc / 1000.0;
+                    y = gpsData[Postion].gs_data.Yacc / 1000.0;
+                    z = gpsData[Postion].gs_data.Zacc / 1000.0;
                     xg.Content = "x:" + x.ToString("F2");
                     yg.Content = "y:" + y.ToString("F2");
                     zg.Content = "z:" + z.ToString("F2");
@@ -115,9 +112,9 @@ namespace WpfApplication1
                 {
                     // Mode 2 reads the sample at Postion rounded down to a multiple of 5 by
                     // integer division, e.g. Postion 13 uses gpsData[10].
-                    x = gpsData[(Postion / 5) * 5].gs_data.Xacc * 1.0 / 49.0;
-                    y = gpsData[(Postion / 5) * 5].gs_data.Yacc * 1.0 / 49.0;
-                    z = gpsData[(Postion / 5) * 5].gs_data.Zacc * 1.0 / 49.0;
+                    x = gpsData[(Postion / 5) * 5].gs_data.Xacc / 49.0;
+                    y = gpsData[(Postion / 5) * 5].gs_data.Yacc / 49.0;
+                    z = gpsData[(Postion / 5) * 5].gs_data.Zacc / 49.0;
                 }
                 x = x * 2.0;
                 y = y * 2.0;
@@ -398,7 +395,7 @@ namespace WpfApplication1
 
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }
@@ -466,7 +463,7 @@ namespace WpfApplication1
                 webBrower = null;
                 System.Environment.Exit(0);
             }
-            catch (Exception excUncompressFile)
+            catch (Exception)
             {
             }
         }
@@ -477,8 +474,6 @@ namespace WpfApplication1
         /// </summary>
         private void MenuItem_Click_1(object sender, RoutedEventArgs e)
         {
-            Microsoft.Win32.OpenFileDialog fileSXD = new Microsoft.Win32.OpenFileDialog();
-
             FolderBrowserDialog dlg = new FolderBrowserDialog();
             // A folder chosen earlier is offered again as the starting selection.
             if (defaultPath != "")
@@ -506,9 +501,7 @@ namespace WpfApplication1
                 fileselect = 0;
 
                 StopPlayinitUI();
-                FileListData fd = new FileListData();
                 int indexvalue = -1;
-                int Play_index = -1;
                 StopPlayinitUI();
                 string filevalue = "";
                 // minvalue tracks the smallest LastWriteTime.Ticks seen and filevalue holds that
@@ -527,8 +520,6 @@ namespace WpfApplication1
 
                             string filename = fs.FullName;
                             string extname = fs.Extension;
-                            int index2 = 0;
-                            string gpsname = "0";
 
                             extname = extname.ToUpper();
                             // Extensions are compared upper-cased, so ".mov" matches ".MOV". MOV
@@ -598,10 +589,6 @@ namespace WpfApplication1
                                         }
                                     }
                                 }
-
-
-
-                                Play_index++;
                             }
                         }
                     }
@@ -617,8 +604,6 @@ namespace WpfApplication1
 
                         string filename = fs.FullName;
                         string extname = fs.Extension;
-                        int index2 = 0;
-                        string gpsname = "0";
 
                         extname = extname.ToUpper();
                         if (extname.Equals(".MOV") || extname.Equals(".MP4") || extname.Equals(".TS") || extname.Equals(".AVI"))
@@ -675,11 +660,6 @@ namespace WpfApplication1
                                     }
                                 }
                             }
-
-
-
-                            Play_index++;
-
                         }
 
                     }
@@ -757,7 +737,6 @@ namespace WpfApplication1
                     ext_mode = 1;
                 StopPlayinitUI();
                 int pos = -1;
-                int Play_index = -1;
                 // substr0 is the file name between the last backslash and the last dot, e.g.
                 // "0001A.MOV" gives "0001A"; dropping its last character gives reccfilename
                 // "0001", the stem that the A and B files share.
@@ -898,7 +877,6 @@ namespace WpfApplication1
                     FileInfo f0 = new FileInfo(str0);
                     fd.FName = dlg.FileName;
                     fd.FNamestr = reccfilenameA;
-                    fd.FDate = string.Format("{0:G}", f0.LastWriteTime);
                     fd.FDate = f0.LastWriteTime.Year.ToString() + "-" +
                                f0.LastWriteTime.Month.ToString("D2") + "-" +
                                f0.LastWriteTime.Day.ToString("D2") + " " +
@@ -936,7 +914,6 @@ namespace WpfApplication1
                     FileInfo f0 = new FileInfo(str0);
                     fd.FName = str0;
                     fd.FNamestr = reccfilenameB;
-                    fd.FDate = string.Format("{0:G}", f0.LastWriteTime);
                     fd.FDate = f0.LastWriteTime.Year.ToString() + "-" +
                                f0.LastWriteTime.Month.ToString("D2") + "-" +
                                f0.LastWriteTime.Day.ToString("D2") + " " +
@@ -963,8 +940,7 @@ namespace WpfApplication1
                 // After sorting, pos is the picked file's place in the list, or -1 when no entry
                 // has that FName; a SelectedIndex of -1 leaves the list with nothing selected.
                 arraytemp = arraytemp.OrderBy(s => s.FDate).ToList();
-                int index = arraytemp.FindIndex(i => i.FName.Equals(dlg.FileName));
-                pos = index;
+                pos = arraytemp.FindIndex(i => i.FName.Equals(dlg.FileName));
                 this.Play_index = pos;
                 filelist.ItemsSource = null;
                 filelist.ItemsSource = arraytemp;
