@@ -98,12 +98,12 @@ namespace WpfApplication1
             if (arraytemp.Count > count)
             {
                 play_mode = 0;
-                CurrentPath = ((FileListData)filelist.Items[(filelist.Items.Count-1)]).FName.ToString();
+                CurrentPath = ((FileListData)filelist.Items[(filelist.Items.Count-1)]).FName;
                 filelist.SelectedIndex = filelist.Items.Count - 1;
                 play_mode = 0;
                 if(praseing==1)
                     return;
-                PlayNewFile(((FileListData)filelist.Items[(filelist.Items.Count-1)]).FName.ToString());
+                PlayNewFile(((FileListData)filelist.Items[(filelist.Items.Count-1)]).FName);
                 Play_index = filelist.Items.Count - 1;//播放入队列最后一个文件
             }
 
@@ -196,8 +196,6 @@ namespace WpfApplication1
         {
             
             System.Console.WriteLine("VLUE!!="+mov_contrl.Value.ToString());
-            Int32 distance;
-            distance = (Int32)mov_contrl.Value;
             if (MediaStatus == 1|| MediaStatus == 2)
             {
                 
@@ -207,7 +205,7 @@ namespace WpfApplication1
                     if (mediaElement != null)
                     {
                         mediaElement.Position = TimeSpan.FromSeconds(mov_contrl.Value);
-                        Postion = (Int32)mediaElement.Position.TotalSeconds; ;
+                        Postion = (Int32)mediaElement.Position.TotalSeconds;
                     }
                     System.Console.WriteLine("mediaElement.Position="+mov_contrl.Value.ToString());
                     
@@ -223,14 +221,11 @@ namespace WpfApplication1
 
         private void volume_contrl_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
         {
-          Int32 distance;
-            distance = (Int32)volumectrl.Value;
-            
             if (MediaStatus == 1)
             {
                 if (mediaElement != null)
                 {
-                    mediaElement.Volume =(double) volumectrl.Value;
+                    mediaElement.Volume = volumectrl.Value;
                    
                 }
                 if (mediaElementB != null)
@@ -331,7 +326,7 @@ namespace WpfApplication1
 
                 
             }
-            catch (Exception er) { }
+            catch (Exception) { }
         }
 
         private void mediaElementB_MediaOpened(object sender, RoutedEventArgs e)
@@ -345,7 +340,7 @@ namespace WpfApplication1
                     mov_contrl.Value = 0;
                 }
             }
-            catch (Exception er) { }
+            catch (Exception) { }
         }
 
 
