@@ -817,7 +817,7 @@ namespace WpfApplication1
                 {
                     tempPostionback = 0;
                     single_step_mode = 1;
-                    SendMessage(hwnd, 8246, 0, 0);
+                    SendMessage(hwnd, 0x2036, 0, 0);
                 }
                 tempPostionback++;
             }
@@ -853,7 +853,7 @@ namespace WpfApplication1
             {
                 tempPostion = 0;
                 single_step_mode = 0;
-                SendMessage(hwnd, 8246, 0, 0);
+                SendMessage(hwnd, 0x2036, 0, 0);
             }
             tempPostion++;
         }

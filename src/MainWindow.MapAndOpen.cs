@@ -2,13 +2,13 @@
  * Plays a list of dashcam videos through VLC and, once per played second, steps an index into
  * gpsData and shows that entry's position, date, time, speed, heading and g-sensor values. The two
  * file menu handlers fill arraytemp with FileListData entries sorted by their FDate text, bind it
- * to filelist, set CurrentPath and hwnd, and send message 8244 to the window;
+ * to filelist, set CurrentPath and hwnd, and send message 0x2034 to the window;
  * win_SourceInitialized hooks WndProc so those messages reach it. myVideo_TimeChanged and theout
- * send message 8246 to the same handle, and UpdateMapPostion reads gpsData[Postion] to refresh the
+ * send message 0x2036 to the same handle, and UpdateMapPostion reads gpsData[Postion] to refresh the
  * labels, the compass, the web map scripts and the speed and g-sensor markers. When a file ends,
  * myVlcControl_EndReached moves Play_index to the next list entry and calls PlayNewFile. Postion,
  * Play_index, arraytemp, CurrentPath and hwnd are shared fields, and a menu handler has to set
- * hwnd before any 8246 message is sent.
+ * hwnd before any 0x2036 message is sent.
  */
 using System;
 using System.Globalization;
@@ -362,18 +362,18 @@ namespace WpfApplication1
 
       /// <summary>
       /// Elapsed from System.Timers.Timer runs on a pool thread; SendMessage blocks that thread
-      /// until the window's thread has handled 8246, which reaches WndProc through the hook added
+      /// until the window's thread has handled 0x2036, which reaches WndProc through the hook added
       /// in win_SourceInitialized.
       /// </summary>
       public void theout(object source, ElapsedEventArgs e)
         {
-            SendMessage(hwnd, 8246, 0,0);
+            SendMessage(hwnd, 0x2036, 0,0);
         }
 
         /// <summary>
         /// Played time is Duration × Position because VLC's Position is a fraction from 0 to 1,
         /// e.g. a 3-minute file at 0.5 gives 00:01:30. Each change of the seconds field advances
-        /// Postion by one and sends 8246, so gpsData is stepped once per played second. Any
+        /// Postion by one and sends 0x2036, so gpsData is stepped once per played second. Any
         /// exception raised while reading Media is caught and ignored, and that tick then changes
         /// nothing.
         /// </summary>
@@ -390,7 +390,7 @@ namespace WpfApplication1
                     lastSecond = ts.Seconds;
            
                     Postion++;
-                    SendMessage(hwnd, 8246, 0, 0);
+                    SendMessage(hwnd, 0x2036, 0, 0);
 
 
                 }
@@ -404,7 +404,7 @@ namespace WpfApplication1
 
         /// <summary>
         /// The hook can only be added once the window handle exists, and SourceInitialized is the
-        /// first event where it does; without it the 8244 and 8246 messages sent by this class
+        /// first event where it does; without it the 0x2034 and 0x2036 messages sent by this class
         /// would never reach WndProc.
         /// </summary>
         private   void win_SourceInitialized(object sender, EventArgs e)
@@ -470,7 +470,7 @@ namespace WpfApplication1
 
         /// <summary>
         /// Lets the user pick a folder, collects its video files into arraytemp, sorts them by
-        /// FDate, selects the entry with the oldest LastWriteTime and sends 8244 to the window.
+        /// FDate, selects the entry with the oldest LastWriteTime and sends 0x2034 to the window.
         /// </summary>
         private void MenuItem_Click_1(object sender, RoutedEventArgs e)
         {
@@ -687,7 +687,7 @@ namespace WpfApplication1
                     // also send messages to this handle.
                     hwnd = new WindowInteropHelper(this).Handle;
 
-                    SendMessage(hwnd, 8244, 0, 0);
+                    SendMessage(hwnd, 0x2034, 0, 0);
 
                     speed_next_right = 1;
                     beilv.Content = speed_next_right.ToString() + "X";
@@ -703,7 +703,7 @@ namespace WpfApplication1
         private void MenuItem_Click_4(object sender, RoutedEventArgs e)
         {
             // Single-file pick: finds the chosen video's A and B companions in the same folder by
-            // name, adds an entry to arraytemp, sorts and selects the chosen file, then sends 8244
+            // name, adds an entry to arraytemp, sorts and selects the chosen file, then sends 0x2034
             // just like the folder handler.
             Microsoft.Win32.OpenFileDialog dlg = new Microsoft.Win32.OpenFileDialog();
 
@@ -952,10 +952,10 @@ namespace WpfApplication1
            
     
                 // As in the folder handler, hwnd is set before SendMessage and before any later
-                // timer or VLC tick sends 8246.
+                // timer or VLC tick sends 0x2036.
                 hwnd = new WindowInteropHelper(this).Handle;
 
-                SendMessage(hwnd, 8244, 0, 0);
+                SendMessage(hwnd, 0x2034, 0, 0);
 
                 speed_next_right = 1;
                 beilv.Content = speed_next_right.ToString() + "X";
