@@ -86,8 +86,8 @@ namespace WpfApplication1
         //曲线: mode 1 shows 60 s across 240 (speed) and 300 (G-sensor) pixels
         public int speedareaWidth = 240;
         public int gsensorareaWidth = 300;
-        public double xxx = 240 / 60.0;
-        public double yyy = 300 / 60.0;
+        public double speedstepWidth = 240 / 60.0;
+        public double gsensorstepWidth = 300 / 60.0;
         public int TimeCureveMode = 1;
         public int SpeedCureveMode = 1;
         public int display_window_start = 0;

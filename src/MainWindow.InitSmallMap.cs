@@ -769,8 +769,8 @@ namespace WpfApplication1
 
                 if (TimeCureveMode == 1)
                 {
-                    Console.WriteLine("xxx=" + xxx.ToString());
-                    r.X1 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * i + 10.0);
+                    Console.WriteLine("speedstepWidth=" + speedstepWidth.ToString());
+                    r.X1 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
                     Console.WriteLine("x1 =" + r.X1.ToString());
                     if (SpeedCureveMode == 1)
                     {
@@ -792,7 +792,7 @@ namespace WpfApplication1
 
 
 
-                    r.X2 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * i + 10.0);
+                    r.X2 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
                     if (SpeedCureveMode == 1)
                     {
                         r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)) + 1);
@@ -827,9 +827,9 @@ namespace WpfApplication1
 
 
 
-                    r1.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r1.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r1.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0));
-                    r1.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r1.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r1.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1);
 
                     r1.Stroke = new SolidColorBrush(Colors.Red);
@@ -848,9 +848,9 @@ namespace WpfApplication1
                     }
                     Ylineshow1 = r1;
 
-                    r2.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r2.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0));
-                    r2.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r2.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1);
 
                     r2.Stroke = new SolidColorBrush(Colors.Blue);
@@ -869,9 +869,9 @@ namespace WpfApplication1
                     }
                     Ylineshow2 = r2;
 
-                    r3.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r3.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r3.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0));
-                    r3.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10.0;
+                    r3.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
                     r3.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1);
 
                     r3.Stroke = new SolidColorBrush(Colors.Green);
@@ -893,7 +893,7 @@ namespace WpfApplication1
                 }
                 else if (TimeCureveMode == 2)
                 {
-                    r.X1 = ((int)speedpaint.ActualWidth - 240) / 2 + xxx * (i / 5);
+                    r.X1 = ((int)speedpaint.ActualWidth - 240) / 2 + speedstepWidth * (i / 5);
                     if (SpeedCureveMode == 1)
                     {
                         r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0)));
@@ -912,7 +912,7 @@ namespace WpfApplication1
 
                     }
 
-                    r.X2 = ((int)speedpaint.ActualWidth - 240) / 2 + xxx * (i / 5);
+                    r.X2 = ((int)speedpaint.ActualWidth - 240) / 2 + speedstepWidth * (i / 5);
                     if (SpeedCureveMode == 1)
                     {
                         r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0)) + 1);
@@ -947,9 +947,9 @@ namespace WpfApplication1
 
 
 
-                    r1.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r1.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r1.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0));
-                    r1.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r1.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r1.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1);
 
                     r1.Stroke = new SolidColorBrush(Colors.Red);
@@ -968,9 +968,9 @@ namespace WpfApplication1
                     }
                     Ylineshow1 = r1;
 
-                    r2.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r2.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0));
-                    r2.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r2.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1);
 
                     r2.Stroke = new SolidColorBrush(Colors.Blue);
@@ -989,9 +989,9 @@ namespace WpfApplication1
                     }
                     Ylineshow2 = r2;
 
-                    r3.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r3.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r3.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0));
-                    r3.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + yyy * (i / 5);
+                    r3.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
                     r3.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1);
 
                     r3.Stroke = new SolidColorBrush(Colors.Green);

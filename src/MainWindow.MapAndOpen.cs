@@ -250,17 +250,17 @@ namespace WpfApplication1
                         postion_temp = 240 + Postion;
                     else
                         postion_temp = Postion;
-                    // The speed area is centred in speedpaint and the marker advances by xxx per
-                    // step, e.g. width 800, speedareaWidth 600, xxx 1 and postion_temp 50 give 100
+                    // The speed area is centred in speedpaint and the marker advances by speedstepWidth per
+                    // step, e.g. width 800, speedareaWidth 600, speedstepWidth 1 and postion_temp 50 give 100
                     // + 50 + 10 = 160.
-                    elispleft = (int)(((int)speedpaint.ActualWidth-speedareaWidth)/2+xxx * postion_temp + 10);
+                    elispleft = (int)(((int)speedpaint.ActualWidth-speedareaWidth)/2+speedstepWidth * postion_temp + 10);
 
                     // The g-sensor line is centred the same way in gsenseor using
                     // gsensorareaWidth, sits 10 pixels left of the step position and spans 100
                     // pixels upward from ActualHeight − 60.
-                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * postion_temp-10;
+                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * postion_temp-10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * postion_temp - 10;
+                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * postion_temp - 10;
                     ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 20 - 40 - 100;
                     ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                     ZSpeed_gsensor.StrokeThickness = 1.0;
@@ -272,9 +272,9 @@ namespace WpfApplication1
                 {
                     // In mode 2, ZSpeed moves once every 5 positions, because Postion / 5 is
                     // integer division, so Postion 0 to 4 share one x.
-                    ZSpeed.X1 = 30 +xxx * (Postion / 5);
+                    ZSpeed.X1 = 30 +speedstepWidth * (Postion / 5);
                     ZSpeed.Y1 = (int)speedpaint.ActualHeight - 50 - 40;
-                    ZSpeed.X2 = 30+xxx * (Postion / 5);
+                    ZSpeed.X2 = 30+speedstepWidth * (Postion / 5);
                     ZSpeed.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 40;
                     ZSpeed.Stroke = new SolidColorBrush(Colors.White);
                     ZSpeed.StrokeThickness = 1.0;
@@ -282,11 +282,11 @@ namespace WpfApplication1
                         postion_temp = 240 + Postion;
                     else
                         postion_temp = Postion;
-                    elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * postion_temp / 5 + 10);
+                    elispleft = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * postion_temp / 5 + 10);
 
-                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (Postion / 5) - 10;
+                    ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (Postion / 5) - 10;
                     ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (Postion / 5) - 10;
+                    ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (Postion / 5) - 10;
                     ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 20 - 40 - 100;
                     ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                     ZSpeed_gsensor.StrokeThickness = 1.0;

@@ -501,7 +501,7 @@ namespace WpfApplication1
 
                     if (TimeCureveMode == 1 || TimeCureveMode == 2)
                     {
-                        lshaper1.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? i / 5 : i) + 10;
+                        lshaper1.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * (TimeCureveMode == 2 ? i / 5 : i) + 10;
                         if (SpeedCureveMode == 1)
                         {
                             lshaper1.Y1 = (int)(speedpaint.ActualHeight - 30 - 40 + 10) - ((int)(v * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)));
@@ -519,7 +519,7 @@ namespace WpfApplication1
                             lshaper1.Y1 = (int)(speedpaint.ActualHeight - 30 - 40 + 10) - ((int)(v * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0)));
                         }
 
-                        lshaper1.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? i / 5 : i) + 10;
+                        lshaper1.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * (TimeCureveMode == 2 ? i / 5 : i) + 10;
 
                         if (SpeedCureveMode == 1)
                         {
@@ -813,9 +813,9 @@ namespace WpfApplication1
 
                     if (TimeCureveMode == 1)
                     {
-                        clshaper00.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10;
+                        clshaper00.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10;
                         clshaper00.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccX * 25));
-                        clshaper00.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10;
+                        clshaper00.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10;
                         clshaper00.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccX * 25)+1);
                         clshaper00.Stroke = new SolidColorBrush(Colors.Red);
                         clshaper00.StrokeThickness = 1;
@@ -836,9 +836,9 @@ namespace WpfApplication1
                         
 
                         clshaper0 = clshaper00;
-                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10;
+                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10;
                         clshaper11.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25));
-                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i - 10;
+                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10;
                         clshaper11.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25)+1);
                         clshaper11.Stroke = new SolidColorBrush(Colors.Blue);
                         clshaper11.StrokeThickness = 1;
@@ -858,9 +858,9 @@ namespace WpfApplication1
                         }
 
                         clshaper1 = clshaper11;
-                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i-10;
+                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i-10;
                         clshaper22.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25));
-                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * i -10;
+                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i -10;
                         clshaper22.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25)+1);
                         clshaper22.Stroke = new SolidColorBrush(Colors.Green);
                         clshaper22.StrokeThickness = 1;
@@ -885,9 +885,9 @@ namespace WpfApplication1
                     }
                     else if (TimeCureveMode == 2)
                     {
-                        clshaper00.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i /5);
+                        clshaper00.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i /5);
                         clshaper00.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccX * 25));
-                        clshaper00.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i /5);
+                        clshaper00.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i /5);
                         clshaper00.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccX * 25) + 1);
                         clshaper00.Stroke = new SolidColorBrush(Colors.Red);
                         clshaper00.StrokeThickness = 1;
@@ -908,9 +908,9 @@ namespace WpfApplication1
 
 
                         clshaper0 = clshaper00;
-                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
+                        clshaper11.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5);
                         clshaper11.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25));
-                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
+                        clshaper11.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5);
                         clshaper11.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccY * 25) + 1);
                         clshaper11.Stroke = new SolidColorBrush(Colors.Blue);
                         clshaper11.StrokeThickness = 1;
@@ -930,9 +930,9 @@ namespace WpfApplication1
                         }
 
                         clshaper1 = clshaper11;
-                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
+                        clshaper22.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5);
                         clshaper22.Y1 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25));
-                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5);
+                        clshaper22.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5);
                         clshaper22.Y2 = (int)(gsenseor.ActualHeight - 70 - 40 - (int)(ccaccZ * 25) + 1);
                         clshaper22.Stroke = new SolidColorBrush(Colors.Green);
                         clshaper22.StrokeThickness = 1;
@@ -954,9 +954,9 @@ namespace WpfApplication1
 
 
                         clshaper2 = clshaper22;
-                        ZSpeed_gsensor.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5) * Postion;
+                        ZSpeed_gsensor.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5) * Postion;
                         ZSpeed_gsensor.Y1 = (int)(gsenseor.ActualHeight - 20 - 40);
-                        ZSpeed_gsensor.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (i / 5) * Postion;
+                        ZSpeed_gsensor.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (i / 5) * Postion;
                         ZSpeed_gsensor.Y2 = (int)(gsenseor.ActualHeight - 120 - 40);
                         ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                         ZSpeed_gsensor.StrokeThickness = 1;

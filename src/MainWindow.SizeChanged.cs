@@ -67,8 +67,8 @@ namespace WpfApplication1
 
                 speedareaWidth = (int)speedpaint.ActualWidth - 40;
                 gsensorareaWidth = (int)gsenseor.ActualWidth - 40;
-                xxx =( speedareaWidth*1.0)/ 60;
-                yyy = (gsensorareaWidth*1.0) / 60;
+                speedstepWidth =( speedareaWidth*1.0)/ 60;
+                gsensorstepWidth = (gsensorareaWidth*1.0) / 60;
 
                 speedpaint.Children.Clear();
                 gsenseor.Children.Clear();
@@ -593,7 +593,7 @@ namespace WpfApplication1
                     System.Console.WriteLine("gsensor_float_x = " + real_g.ToString() + " igsensor_x =" + igsensor_x.ToString());
                     if (TimeCureveMode == 1)
                     {
-                        SpeedLine.X1 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + xxx * (i) * 5 + 10;
+                        SpeedLine.X1 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + speedstepWidth * (i) * 5 + 10;
                         if (SpeedCureveMode == 1)
                         {
                             SpeedLine.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50)));
@@ -610,7 +610,7 @@ namespace WpfApplication1
                         {
                             SpeedLine.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200)));
                         }
-                        SpeedLine.X2 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + xxx * (i) * 5 + 10;
+                        SpeedLine.X2 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + speedstepWidth * (i) * 5 + 10;
                         if (SpeedCureveMode == 1)
                         {
                             SpeedLine.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50))) + 1;
@@ -649,9 +649,9 @@ namespace WpfApplication1
 
                         lastSpeedLine = SpeedLine;
 
-                        realGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i) - 10;
+                        realGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * (i) - 10;
                         realGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(real_g * (25))));
-                        realGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) +yyy * (i) - 10;
+                        realGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) +gsensorstepWidth * (i) - 10;
                         realGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(real_g * (25)))) + 1;
                         realGLine.Stroke = new SolidColorBrush(Colors.Red);
                         realGLine.StrokeThickness = 1;
@@ -675,9 +675,9 @@ namespace WpfApplication1
 
                         lastRealGLine = realGLine;
 
-                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i) - 10;
+                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * (i) - 10;
                         XGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25))));
-                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) +yyy * (i) - 10;
+                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) +gsensorstepWidth * (i) - 10;
                         XGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25)))) + 1;
                         XGLine.Stroke = new SolidColorBrush(Colors.Blue);
                         XGLine.StrokeThickness = 1;
@@ -697,9 +697,9 @@ namespace WpfApplication1
                         }
 
                         lastXGLine = XGLine;
-                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i)-10;
+                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * (i)-10;
                         YGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25))));
-                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * (i)-10;
+                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * (i)-10;
                         YGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25)))) + 1;
                         YGLine.Stroke = new SolidColorBrush(Colors.Green);
                         YGLine.StrokeThickness = 1;
@@ -721,7 +721,7 @@ namespace WpfApplication1
                     }
                     else if (TimeCureveMode == 2)
                     {
-                        SpeedLine.X1 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + xxx * ((i) / 5);
+                        SpeedLine.X1 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + speedstepWidth * ((i) / 5);
                         if (SpeedCureveMode == 1)
                         {
                             SpeedLine.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 30.0f - 40.0f) * 1.0 / 50)));
@@ -738,7 +738,7 @@ namespace WpfApplication1
                         {
                             SpeedLine.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 30.0f - 40.0f) * 1.0 / 200)));
                         }
-                        SpeedLine.X2 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + xxx * ((i) / 5);
+                        SpeedLine.X2 = (((int)speedpaint.ActualWidth - speedareaWidth) / 2) + speedstepWidth * ((i) / 5);
                         if (SpeedCureveMode == 1)
                         {
                             SpeedLine.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)((realSpeed * (((float)speedpaint.ActualHeight - 30.0f - 40.0f) * 1.0 / 50))) + 1;
@@ -777,9 +777,9 @@ namespace WpfApplication1
 
                         lastSpeedLine = SpeedLine;
 
-                        realGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        realGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         realGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(real_g * (25))));
-                        realGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        realGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         realGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(real_g * (25)))) + 1;
                         realGLine.Stroke = new SolidColorBrush(Colors.Red);
                         realGLine.StrokeThickness = 1;
@@ -803,9 +803,9 @@ namespace WpfApplication1
 
                         lastRealGLine = realGLine;
 
-                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        XGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         XGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25))));
-                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        XGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         XGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(x_g * (25)))) + 1;
                         XGLine.Stroke = new SolidColorBrush(Colors.Blue);
                         XGLine.StrokeThickness = 1;
@@ -825,9 +825,9 @@ namespace WpfApplication1
                         }
 
                         lastXGLine = XGLine;
-                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        YGLine.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         YGLine.Y1 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25))));
-                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5);
+                        YGLine.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5);
                         YGLine.Y2 = ((int)gsenseor.ActualHeight - 70 - 40 - (int)((float)(y_g * (25)))) + 1;
                         YGLine.Stroke = new SolidColorBrush(Colors.Green);
                         YGLine.StrokeThickness = 1;
@@ -847,9 +847,9 @@ namespace WpfApplication1
                         }
                         lastYGLine = YGLine;
 
-                        this.ZSpeed_gsensor.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5) * Postion;
+                        this.ZSpeed_gsensor.X1 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5) * Postion;
                         this.ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                        this.ZSpeed_gsensor.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + yyy * ((i) / 5) * Postion;
+                        this.ZSpeed_gsensor.X2 = (((int)gsenseor.ActualWidth - gsensorareaWidth) / 2) + gsensorstepWidth * ((i) / 5) * Postion;
                         this.ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
 
                         this.ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);

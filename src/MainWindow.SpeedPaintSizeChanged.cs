@@ -423,7 +423,7 @@ namespace WpfApplication1
                     }
                     if (TimeCureveMode == 1 || TimeCureveMode == 2)
                     {
-                        p1.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? index / 5 : index) + 10;
+                        p1.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * (TimeCureveMode == 2 ? index / 5 : index) + 10;
                         if (SpeedCureveMode == 1)
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50));
                         else if (SpeedCureveMode == 2)
@@ -432,7 +432,7 @@ namespace WpfApplication1
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150));
                         else if (SpeedCureveMode == 4)
                             p1.Y1 = ((int)speedpaint.ActualHeight - 30 - 40 + 10) - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200));
-                        p1.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + xxx * (TimeCureveMode == 2 ? index / 5 : index) + 10;
+                        p1.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * (TimeCureveMode == 2 ? index / 5 : index) + 10;
                         if (SpeedCureveMode == 1)
                             p1.Y2 = (int)speedpaint.ActualHeight - 30 - 40 + 10 - (int)(FfValue * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50)) + 1;
                         else if (SpeedCureveMode == 2)
@@ -682,9 +682,9 @@ namespace WpfApplication1
                     Zvalue = (Zvalue + 1) * 2;
                     if (TimeCureveMode == 1)
                     {
-                        p1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Xvalue * 25);
-                        p1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Xvalue * 25) + 1;
                         p1.Stroke = new SolidColorBrush(Colors.Red);
                         p1.StrokeThickness = 1;
@@ -701,9 +701,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempXX = p1;
-                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1_1.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25);
-                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1_1.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25) + 1;
                         p1_1.Stroke = new SolidColorBrush(Colors.Blue);
                         p1_1.StrokeThickness = 1;
@@ -720,9 +720,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempYY = p1_1;
-                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1_2.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25);
-                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * index - 10;
+                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * index - 10;
                         p1_2.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25) + 1;
                         p1_2.Stroke = new SolidColorBrush(Colors.Green);
                         p1_2.StrokeThickness = 1;
@@ -742,9 +742,9 @@ namespace WpfApplication1
                     }
                     else if (TimeCureveMode == 2)
                     {
-                        p1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Xvalue * 25);
-                        p1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Xvalue * 25) + 1;
                         p1.Stroke = new SolidColorBrush(Colors.Red);
                         p1.StrokeThickness = 1;
@@ -762,9 +762,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempXX = p1;
-                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1_1.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1_1.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25);
-                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1_1.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1_1.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Yvalue * 25) + 1;
                         p1_1.Stroke = new SolidColorBrush(Colors.Blue);
                         p1_1.StrokeThickness = 1;
@@ -781,9 +781,9 @@ namespace WpfApplication1
                             gsenseor.Children.Add(lineff1);
                         }
                         linetempYY = p1_1;
-                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1_2.X1 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1_2.Y1 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25);
-                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5);
+                        p1_2.X2 = (int)(gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5);
                         p1_2.Y2 = ((int)gsenseor.ActualHeight - 70 - 40) - (int)(Zvalue * 25) + 1;
                         p1_2.Stroke = new SolidColorBrush(Colors.Green);
                         p1_2.StrokeThickness = 1;
@@ -801,9 +801,9 @@ namespace WpfApplication1
                         }
                         linetempZZ = p1_2;
 
-                        ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5) * Postion;
+                        ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5) * Postion;
                         ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
-                        ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + yyy * (index / 5) * Postion;
+                        ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * (index / 5) * Postion;
                         ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
                         ZSpeed_gsensor.Stroke = new SolidColorBrush(Colors.White);
                         ZSpeed_gsensor.StrokeThickness = 1;
