@@ -29,8 +29,8 @@ namespace WpfApplication1
             {
                 display_window_start = display_window_end - 300;
             }
-            jingdu = (float)(gpsData[Postion].rmcinfo.jingdu * 1);
-            weidu = (float)(gpsData[Postion].rmcinfo.weidu * 1);
+            jingdu = gpsData[Postion].rmcinfo.jingdu;
+            weidu = gpsData[Postion].rmcinfo.weidu;
 
             if (gpsData[Postion].rmcinfo.EWInd == 'E')
             {
@@ -157,10 +157,10 @@ namespace WpfApplication1
             gsenseor.Children.Clear();
             Line speedbarZ = new Line();
 
-            speedbarZ.X1 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10);
-            speedbarZ.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40);
-            speedbarZ.X2 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10);
-            speedbarZ.Y2 = (double)((int)speedpaint.ActualHeight - 50 - 40 - 70);
+            speedbarZ.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
+            speedbarZ.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
+            speedbarZ.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
+            speedbarZ.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
 
             speedbarZ.Stroke = new SolidColorBrush(Colors.White);
             speedbarZ.StrokeThickness = 1;
@@ -169,10 +169,10 @@ namespace WpfApplication1
             for (int i = 0; i < 6; i++)
             {
                 Line speederr = new Line();
-                speederr.X1 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10);
-                speederr.Y1 = (double)((int)speedpaint.ActualHeight - 120 - 40 + 20 * i);
-                speederr.X2 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10);
-                speederr.Y2 = (double)((int)speedpaint.ActualHeight - 120 - 40 + 20 * i);
+                speederr.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
+                speederr.Y1 = (int)speedpaint.ActualHeight - 120 - 40 + 20 * i;
+                speederr.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
+                speederr.Y2 = (int)speedpaint.ActualHeight - 120 - 40 + 20 * i;
 
                 speederr.Stroke = new SolidColorBrush(Colors.White);
                 speederr.StrokeThickness = 1;
@@ -182,20 +182,20 @@ namespace WpfApplication1
             for (int j = 1; j < 5; j++)
             {
                 Line beilv = new Line();
-                beilv.X1 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + j * (speedareaWidth / 5) + 10);
-                beilv.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40);
-                beilv.X2 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + j * (speedareaWidth / 5) + 10);
-                beilv.Y2 = (double)((int)speedpaint.ActualHeight - 50 - 40 - 70);
+                beilv.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + j * (speedareaWidth / 5) + 10;
+                beilv.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
+                beilv.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + j * (speedareaWidth / 5) + 10;
+                beilv.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
                 beilv.Stroke = new SolidColorBrush(Colors.White);
                 beilv.StrokeThickness = 1;
                 speedpaint.Children.Add(beilv);
             }
             Line speedbarY = new Line();
 
-            speedbarY.X1 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10);
-            speedbarY.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40);
-            speedbarY.X2 = (double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10);
-            speedbarY.Y2 = (double)((int)speedpaint.ActualHeight - 50 - 40 - 70);
+            speedbarY.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
+            speedbarY.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
+            speedbarY.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
+            speedbarY.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
 
             speedbarY.Stroke = new SolidColorBrush(Colors.White);
             speedbarY.StrokeThickness = 1;
@@ -221,7 +221,7 @@ namespace WpfApplication1
 
 
             txtunit.FontSize = 8;
-            txtunit.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10), 0, 0, 0);
+            txtunit.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + 10, 0, 0, 0);
             if (unitindex.Equals("1"))
             {
                 txtunit.Content = "km/h";
@@ -238,33 +238,33 @@ namespace WpfApplication1
             {
                 Label mx1 = new Label();
                 mx1.FontSize = 8;
-                mx1.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 + 14 - 10), 130, 0, 0);
+                mx1.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 + 14 - 10, 130, 0, 0);
                 mx1.Content = "12";
                 mx1.Foreground = new SolidColorBrush(Colors.White);
                 Label mx2 = new Label();
                 mx2.FontSize = 8;
-                mx2.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 2 + 14 - 10), 130, 0, 10);
+                mx2.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 2 + 14 - 10, 130, 0, 10);
                 mx2.Content = "24";
                 mx2.Foreground = new SolidColorBrush(Colors.White);
                 Label mx3 = new Label();
                 mx3.FontSize = 8;
-                mx3.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 3 + 14 - 10), 130, 0, 10);
+                mx3.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 3 + 14 - 10, 130, 0, 10);
                 mx3.Content = "36";
                 mx3.Foreground = new SolidColorBrush(Colors.White);
                 Label mx4 = new Label();
                 mx4.FontSize = 8;
-                mx4.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 4 + 14 - 10), 130, 0, 10);
+                mx4.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 4 + 14 - 10, 130, 0, 10);
                 mx4.Content = "48";
                 mx4.Foreground = new SolidColorBrush(Colors.White);
 
                 Label mx5 = new Label();
                 mx5.FontSize = 8;
-                mx5.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 14 - 10), 130, 0, 10);
+                mx5.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 14 - 10, 130, 0, 10);
                 mx5.Content = "60";
                 mx5.Foreground = new SolidColorBrush(Colors.White);
                 Label mx6 = new Label();
                 mx6.FontSize = 8;
-                mx6.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 22 + 4), 130, 0, 10);
+                mx6.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 22 + 4, 130, 0, 10);
                 mx6.Content = "s";
                 mx6.Foreground = new SolidColorBrush(Colors.White);
                 speedpaint.Children.Add(mx1);
@@ -316,33 +316,33 @@ namespace WpfApplication1
 
                 Label my1 = new Label();
                 my1.FontSize = 8;
-                my1.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 60, 0, 0);
+                my1.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 60, 0, 0);
                 my1.Content = "30";
                 my1.Foreground = new SolidColorBrush(Colors.White);
                 Label my2 = new Label();
                 my2.FontSize = 8;
-                my2.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 80, 0, 0);
+                my2.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 80, 0, 0);
                 my2.Content = "20";
                 my2.Foreground = new SolidColorBrush(Colors.White);
                 Label my3 = new Label();
                 my3.FontSize = 8;
-                my3.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 100, 0, 0);
+                my3.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 100, 0, 0);
                 my3.Content = "10";
                 my3.Foreground = new SolidColorBrush(Colors.White);
 
                 Label my4 = new Label();
                 my4.FontSize = 8;
-                my4.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 120, 0, 0);
+                my4.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 120, 0, 0);
                 my4.Content = "0";
                 my4.Foreground = new SolidColorBrush(Colors.White);
                 Label my5 = new Label();
                 my5.FontSize = 8;
-                my5.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 40, 0, 0);
+                my5.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 40, 0, 0);
                 my5.Content = "40";
                 my5.Foreground = new SolidColorBrush(Colors.White);
                 Label my6 = new Label();
                 my6.FontSize = 8;
-                my6.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 25, 0, 0);
+                my6.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 25, 0, 0);
                 my6.Content = "50";
                 my6.Foreground = new SolidColorBrush(Colors.White);
 
@@ -362,33 +362,33 @@ namespace WpfApplication1
             {
                 Label my1 = new Label();
                 my1.FontSize = 8;
-                my1.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 60, 0, 0);
+                my1.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 60, 0, 0);
                 my1.Content = "60";
                 my1.Foreground = new SolidColorBrush(Colors.White);
                 Label my2 = new Label();
                 my2.FontSize = 8;
-                my2.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 80, 0, 0);
+                my2.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 80, 0, 0);
                 my2.Foreground = new SolidColorBrush(Colors.White);
                 my2.Content = "40";
                 Label my3 = new Label();
                 my3.FontSize = 8;
-                my3.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 100, 0, 0);
+                my3.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 100, 0, 0);
                 my3.Content = "20";
                 my3.Foreground = new SolidColorBrush(Colors.White);
 
                 Label my4 = new Label();
                 my4.FontSize = 8;
-                my4.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 120, 0, 0);
+                my4.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 120, 0, 0);
                 my4.Content = "0";
                 my4.Foreground = new SolidColorBrush(Colors.White);
                 Label my5 = new Label();
                 my5.FontSize = 8;
-                my5.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 40, 0, 0);
+                my5.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 40, 0, 0);
                 my5.Content = "80";
                 my5.Foreground = new SolidColorBrush(Colors.White);
                 Label my6 = new Label();
                 my6.FontSize = 8;
-                my6.Margin = new Thickness((double)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10), 25, 0, 0);
+                my6.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 10, 25, 0, 0);
                 my6.Content = "100";
                 my6.Foreground = new SolidColorBrush(Colors.White);
 
@@ -504,11 +504,11 @@ namespace WpfApplication1
             gsenseor.Children.Clear();
 
             Line gbarrim_buttom = new Line();
-            gbarrim_buttom.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            gbarrim_buttom.Y1 = (double)((int)gsenseor.ActualHeight - 20 - 40);
+            gbarrim_buttom.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            gbarrim_buttom.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
 
-            gbarrim_buttom.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            gbarrim_buttom.Y2 = (double)((int)gsenseor.ActualHeight - 20 - 40);
+            gbarrim_buttom.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            gbarrim_buttom.Y2 = (int)gsenseor.ActualHeight - 20 - 40;
 
             gbarrim_buttom.Stroke = new SolidColorBrush(Colors.White);
             gbarrim_buttom.StrokeThickness = 1;
@@ -516,11 +516,11 @@ namespace WpfApplication1
 
 
             Line gbarrim_top = new Line();
-            gbarrim_top.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            gbarrim_top.Y1 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+            gbarrim_top.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            gbarrim_top.Y1 = (int)gsenseor.ActualHeight - 120 - 40;
 
-            gbarrim_top.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            gbarrim_top.Y2 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+            gbarrim_top.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            gbarrim_top.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
 
             gbarrim_top.Stroke = new SolidColorBrush(Colors.White);
             gbarrim_top.StrokeThickness = 1;
@@ -528,11 +528,11 @@ namespace WpfApplication1
 
             Line xline1, xline9, xline7;
             xline1 = new Line();
-            xline1.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            xline1.Y1 = (double)((int)gsenseor.ActualHeight - 45 - 40);
+            xline1.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            xline1.Y1 = (int)gsenseor.ActualHeight - 45 - 40;
 
-            xline1.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            xline1.Y2 = (double)((int)gsenseor.ActualHeight - 45 - 40);
+            xline1.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            xline1.Y2 = (int)gsenseor.ActualHeight - 45 - 40;
 
             xline1.Stroke = new SolidColorBrush(Colors.White);
             xline1.StrokeThickness = 1;
@@ -542,11 +542,11 @@ namespace WpfApplication1
 
 
             xline9 = new Line();
-            xline9.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            xline9.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40);
+            xline9.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            xline9.Y1 = (int)gsenseor.ActualHeight - 70 - 40;
 
-            xline9.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            xline9.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40);
+            xline9.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            xline9.Y2 = (int)gsenseor.ActualHeight - 70 - 40;
 
             xline9.Stroke = new SolidColorBrush(Colors.White);
             xline9.StrokeThickness = 1;
@@ -555,11 +555,11 @@ namespace WpfApplication1
 
 
             xline7 = new Line();
-            xline7.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            xline7.Y1 = (double)((int)gsenseor.ActualHeight - 95 - 40);
+            xline7.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            xline7.Y1 = (int)gsenseor.ActualHeight - 95 - 40;
 
-            xline7.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            xline7.Y2 = (double)((int)gsenseor.ActualHeight - 95 - 40);
+            xline7.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            xline7.Y2 = (int)gsenseor.ActualHeight - 95 - 40;
 
             xline7.Stroke = new SolidColorBrush(Colors.White);
             xline7.StrokeThickness = 1;
@@ -569,11 +569,11 @@ namespace WpfApplication1
 
 
             Line xline_left = new Line();
-            xline_left.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            xline_left.Y1 = (double)((int)gsenseor.ActualHeight - 20 - 40);
+            xline_left.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            xline_left.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
 
-            xline_left.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            xline_left.Y2 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+            xline_left.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            xline_left.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
 
             xline_left.Stroke = new SolidColorBrush(Colors.White);
             xline_left.StrokeThickness = 1;
@@ -581,11 +581,11 @@ namespace WpfApplication1
 
 
             Line xline_right = new Line();
-            xline_right.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            xline_right.Y1 = (double)((int)gsenseor.ActualHeight - 20 - 40);
+            xline_right.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            xline_right.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
 
-            xline_right.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10);
-            xline_right.Y2 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+            xline_right.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
+            xline_right.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
 
             xline_right.Stroke = new SolidColorBrush(Colors.White);
             xline_right.StrokeThickness = 1;
@@ -595,11 +595,11 @@ namespace WpfApplication1
             {
 
                 Line xline = new Line();
-                xline.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth / 5 * i - 10);
-                xline.Y1 = (double)((int)gsenseor.ActualHeight - 20 - 40);
+                xline.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth / 5 * i - 10;
+                xline.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
 
-                xline.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth / 5 * i - 10);
-                xline.Y2 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+                xline.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth / 5 * i - 10;
+                xline.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
 
                 xline.Stroke = new SolidColorBrush(Colors.White);
                 xline.StrokeThickness = 1;
@@ -612,18 +612,18 @@ namespace WpfApplication1
 
             Label ngsensorzmax = new Label();
             ngsensorzmax.FontSize = 8;
-            ngsensorzmax.Margin = new Thickness((double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10), 10, 0, 0);
+            ngsensorzmax.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 10, 0, 0);
             ngsensorzmax.Content = "+1G";
             ngsensorzmax.Foreground = new SolidColorBrush(Colors.White);
 
             Label ngsensorzZ = new Label();
             ngsensorzZ.FontSize = 8;
-            ngsensorzZ.Margin = new Thickness((double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10), 58, 0, 0);
+            ngsensorzZ.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 58, 0, 0);
             ngsensorzZ.Content = " 0";
             ngsensorzZ.Foreground = new SolidColorBrush(Colors.White);
             Label ngsensorzmin = new Label();
             ngsensorzmin.FontSize = 8;
-            ngsensorzmin.Margin = new Thickness((double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10), 105, 0, 0);
+            ngsensorzmin.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 105, 0, 0);
             ngsensorzmin.Content = "-1G";
             ngsensorzmin.Foreground = new SolidColorBrush(Colors.White);
 
@@ -638,34 +638,34 @@ namespace WpfApplication1
 
                 Label mx1 = new Label();
                 mx1.FontSize = 8;
-                mx1.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) + 14) - 10, 110, 0, 0);
+                mx1.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 + 14 - 10, 110, 0, 0);
                 mx1.Content = "12";
                 mx1.Foreground = new SolidColorBrush(Colors.White);
                 Label mx2 = new Label();
                 mx2.FontSize = 8;
-                mx2.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) * 2 + 14) - 10, 110, 0, 10);
+                mx2.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 2 + 14 - 10, 110, 0, 10);
                 mx2.Content = "24";
                 mx2.Foreground = new SolidColorBrush(Colors.White);
                 Label mx3 = new Label();
                 mx3.FontSize = 8;
-                mx3.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) * 3 + 14) - 10, 110, 0, 10);
+                mx3.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 3 + 14 - 10, 110, 0, 10);
                 mx3.Content = "36";
                 mx3.Foreground = new SolidColorBrush(Colors.White);
 
                 Label mx4 = new Label();
                 mx4.FontSize = 8;
-                mx4.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) * 4 + 14) - 10, 110, 0, 10);
+                mx4.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 4 + 14 - 10, 110, 0, 10);
                 mx4.Content = "48";
                 mx4.Foreground = new SolidColorBrush(Colors.White);
 
                 Label mx5 = new Label();
                 mx5.FontSize = 8;
-                mx5.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) * 5 + 14) - 10, 110, 0, 10);
+                mx5.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 5 + 14 - 10, 110, 0, 10);
                 mx5.Content = "60";
                 mx5.Foreground = new SolidColorBrush(Colors.White);
                 Label mx6 = new Label();
                 mx6.FontSize = 8;
-                mx6.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + (int)(gsensorareaWidth / 5) * 5 + 20) - 10 + 4, 110, 0, 10);
+                mx6.Margin = new Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 5 + 20 - 10 + 4, 110, 0, 10);
                 mx6.Content = "s";
                 mx6.Foreground = new SolidColorBrush(Colors.White);
 
@@ -681,28 +681,28 @@ namespace WpfApplication1
             {
                 Label mx1 = new Label();
                 mx1.FontSize = 8;
-                mx1.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 60 + 14), 105, 0, 0);
+                mx1.Margin = new Thickness(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 60 + 14, 105, 0, 0);
                 mx1.Content = "5";
                 mx1.Foreground = new SolidColorBrush(Colors.White);
                 Label mx2 = new Label();
                 mx2.FontSize = 8;
-                mx2.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 120 + 14), 105, 0, 10);
+                mx2.Margin = new Thickness(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 120 + 14, 105, 0, 10);
                 mx2.Content = "10";
                 mx2.Foreground = new SolidColorBrush(Colors.White);
                 Label mx3 = new Label();
                 mx3.FontSize = 8;
-                mx3.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 180 + 14), 105, 0, 10);
+                mx3.Margin = new Thickness(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 180 + 14, 105, 0, 10);
                 mx3.Content = "15";
                 mx3.Foreground = new SolidColorBrush(Colors.White);
                 Label mx4 = new Label();
                 mx4.FontSize = 8;
-                mx4.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 240 + 14), 105, 0, 10);
+                mx4.Margin = new Thickness(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 240 + 14, 105, 0, 10);
                 mx4.Content = "20";
                 mx4.Foreground = new SolidColorBrush(Colors.White);
 
                 Label mx62 = new Label();
                 mx62.FontSize = 8;
-                mx62.Margin = new Thickness((int)(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 240 + 24), 105, 0, 10);
+                mx62.Margin = new Thickness(((int)gsenseor.ActualWidth - 240) / 2 - 20 + 240 + 24, 105, 0, 10);
                 mx62.Content = "min";
                 mx62.Foreground = new SolidColorBrush(Colors.White);
                 gsenseor.Children.Add(mx1);
@@ -738,16 +738,16 @@ namespace WpfApplication1
                     if (gpsData[i].gs_data.Xacc < -1000)
                         gpsData[i].gs_data.Xacc = gpsData[i].gs_data.Xacc + 1000;
 
-                    gx = (gpsData[i].gs_data.Xacc * 1.0) / 1000.0 / 1.0;
-                    gy = (gpsData[i].gs_data.Yacc * 1.0) / 1000.0 / 1.0;
-                    gz = (gpsData[i].gs_data.Zacc * 1.0) / 1000.0 / 1.0;
+                    gx = gpsData[i].gs_data.Xacc / 1000.0;
+                    gy = gpsData[i].gs_data.Yacc / 1000.0;
+                    gz = gpsData[i].gs_data.Zacc / 1000.0;
                 }
                 else if (TimeCureveMode == 2)
                 {
                     sudu = (uint)(gpsData[i / 5 * 5].rmcinfo.sudu);
-                    gx = (gpsData[i / 5 * 5].gs_data.Xacc * 1.0) / 1000.0;
-                    gy = (gpsData[i / 5 * 5].gs_data.Yacc * 1.0) / 1000.0;
-                    gz = (gpsData[i / 5 * 5].gs_data.Zacc * 1.0) / 1000.0;
+                    gx = gpsData[i / 5 * 5].gs_data.Xacc / 1000.0;
+                    gy = gpsData[i / 5 * 5].gs_data.Yacc / 1000.0;
+                    gz = gpsData[i / 5 * 5].gs_data.Zacc / 1000.0;
                 }
 
                 float speed = 0;
@@ -770,44 +770,44 @@ namespace WpfApplication1
                 if (TimeCureveMode == 1)
                 {
                     Console.WriteLine("speedstepWidth=" + speedstepWidth.ToString());
-                    r.X1 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
+                    r.X1 = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
                     Console.WriteLine("x1 =" + r.X1.ToString());
                     if (SpeedCureveMode == 1)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0));
                     }
                     else if (SpeedCureveMode == 2)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 100.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 100.0));
                     }
                     else if (SpeedCureveMode == 3)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150.0));
                     }
                     else if (SpeedCureveMode == 4)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0));
 
                     }
 
 
 
-                    r.X2 = (double)(int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
+                    r.X2 = (int)(((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedstepWidth * i + 10.0);
                     if (SpeedCureveMode == 1)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 50.0)) + 1;
                     }
                     else if (SpeedCureveMode == 2)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 100.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 100.0)) + 1;
                     }
                     else if (SpeedCureveMode == 3)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 150.0)) + 1;
                     }
                     else if (SpeedCureveMode == 4)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 100) * 1.0 / 200.0)) + 1;
                     }
                     r.Stroke = new SolidColorBrush(Colors.White);
                     r.StrokeThickness = 1.0;
@@ -828,9 +828,9 @@ namespace WpfApplication1
 
 
                     r1.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r1.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0));
+                    r1.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0);
                     r1.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r1.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1);
+                    r1.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1;
 
                     r1.Stroke = new SolidColorBrush(Colors.Red);
                     r1.StrokeThickness = 1.0;
@@ -849,9 +849,9 @@ namespace WpfApplication1
                     Ylineshow1 = r1;
 
                     r2.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0));
+                    r2.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0);
                     r2.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1);
+                    r2.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1;
 
                     r2.Stroke = new SolidColorBrush(Colors.Blue);
                     r2.StrokeThickness = 1.0;
@@ -870,9 +870,9 @@ namespace WpfApplication1
                     Ylineshow2 = r2;
 
                     r3.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r3.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0));
+                    r3.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0);
                     r3.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorstepWidth * i - 10.0;
-                    r3.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1);
+                    r3.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1;
 
                     r3.Stroke = new SolidColorBrush(Colors.Green);
                     r3.StrokeThickness = 1.0;
@@ -896,38 +896,38 @@ namespace WpfApplication1
                     r.X1 = ((int)speedpaint.ActualWidth - 240) / 2 + speedstepWidth * (i / 5);
                     if (SpeedCureveMode == 1)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0));
                     }
                     else if (SpeedCureveMode == 2)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 100.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 100.0));
                     }
                     else if (SpeedCureveMode == 3)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 150.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 150.0));
                     }
                     else if (SpeedCureveMode == 4)
                     {
-                        r.Y1 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 200.0)));
+                        r.Y1 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 200.0));
 
                     }
 
                     r.X2 = ((int)speedpaint.ActualWidth - 240) / 2 + speedstepWidth * (i / 5);
                     if (SpeedCureveMode == 1)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 50.0)) + 1;
                     }
                     else if (SpeedCureveMode == 2)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 100.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 100.0)) + 1;
                     }
                     else if (SpeedCureveMode == 3)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 150.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 150.0)) + 1;
                     }
                     else if (SpeedCureveMode == 4)
                     {
-                        r.Y2 = (double)((int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 200.0)) + 1);
+                        r.Y2 = (int)speedpaint.ActualHeight - 20 - 40 - (int)(speed * (((float)speedpaint.ActualHeight - 30 - 40) * 1.0 / 200.0)) + 1;
                     }
                     r.Stroke = new SolidColorBrush(Colors.White);
                     r.StrokeThickness = 1.0;
@@ -948,9 +948,9 @@ namespace WpfApplication1
 
 
                     r1.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r1.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0));
+                    r1.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0);
                     r1.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r1.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1);
+                    r1.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gx * 25.0) + 1;
 
                     r1.Stroke = new SolidColorBrush(Colors.Red);
                     r1.StrokeThickness = 1.0;
@@ -969,9 +969,9 @@ namespace WpfApplication1
                     Ylineshow1 = r1;
 
                     r2.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r2.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0));
+                    r2.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0);
                     r2.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r2.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1);
+                    r2.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gy * 25.0) + 1;
 
                     r2.Stroke = new SolidColorBrush(Colors.Blue);
                     r2.StrokeThickness = 1.0;
@@ -990,9 +990,9 @@ namespace WpfApplication1
                     Ylineshow2 = r2;
 
                     r3.X1 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r3.Y1 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0));
+                    r3.Y1 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0);
                     r3.X2 = ((int)gsenseor.ActualWidth - 240) / 2 + gsensorstepWidth * (i / 5);
-                    r3.Y2 = (double)((int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1);
+                    r3.Y2 = (int)gsenseor.ActualHeight - 70 - 40 - (int)(gz * 25.0) + 1;
 
                     r3.Stroke = new SolidColorBrush(Colors.Green);
                     r3.StrokeThickness = 1.0;
@@ -1017,9 +1017,9 @@ namespace WpfApplication1
 
 
             ZSpeed.X1 = 30;
-            ZSpeed.Y1 = (double)((int)speedpaint.ActualHeight - 50 - 40);
+            ZSpeed.Y1 = (int)speedpaint.ActualHeight - 50 - 40;
             ZSpeed.X2 = 30;
-            ZSpeed.Y2 = (double)((int)speedpaint.ActualHeight - 50 - 40 - 40);
+            ZSpeed.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 40;
 
             speedbarZ.Stroke = new SolidColorBrush(Colors.White);
             speedbarZ.StrokeThickness = 1;
@@ -1033,10 +1033,10 @@ namespace WpfApplication1
 
 
 
-            ZSpeed_gsensor.X1 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            ZSpeed_gsensor.Y1 = (double)((int)gsenseor.ActualHeight - 20 - 40);
-            ZSpeed_gsensor.X2 = (double)(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10);
-            ZSpeed_gsensor.Y2 = (double)((int)gsenseor.ActualHeight - 120 - 40);
+            ZSpeed_gsensor.X1 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            ZSpeed_gsensor.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
+            ZSpeed_gsensor.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
+            ZSpeed_gsensor.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
             gsenseor.Children.Add(ZSpeed_gsensor);
 
 
