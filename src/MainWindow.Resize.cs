@@ -131,7 +131,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt0 = new System.Windows.Controls.Label();
                     lblspeedtxt0.FontSize = 8;
 
-                    lblspeedtxt0.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 + 14, (int)130, 0, 0);
+                    lblspeedtxt0.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 + 14, 130, 0, 0);
                     lblspeedtxt0.Content = "12";
                     lblspeedtxt0.Foreground = new SolidColorBrush(Colors.White);
 
@@ -139,7 +139,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt1 = new System.Windows.Controls.Label();
                     lblspeedtxt1.FontSize = 8;
 
-                    lblspeedtxt1.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 2 + 14, (int)130, 0, 10);
+                    lblspeedtxt1.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 2 + 14, 130, 0, 10);
                     lblspeedtxt1.Content = "24";
                     lblspeedtxt1.Foreground = new SolidColorBrush(Colors.White);
 
@@ -147,14 +147,14 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt2 = new System.Windows.Controls.Label();
                     lblspeedtxt2.FontSize = 8;
 
-                    lblspeedtxt2.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 3 + 14, (int)130, 0, 10);
+                    lblspeedtxt2.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 3 + 14, 130, 0, 10);
                     lblspeedtxt2.Content = "36";
                     lblspeedtxt2.Foreground = new SolidColorBrush(Colors.White);
 
                     System.Windows.Controls.Label lblspeedtxt3 = new System.Windows.Controls.Label();
                     lblspeedtxt3.FontSize = 8;
 
-                    lblspeedtxt3.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 4 + 14, (int)130, 0, 10);
+                    lblspeedtxt3.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 4 + 14, 130, 0, 10);
                     lblspeedtxt3.Content = "48";
                     lblspeedtxt3.Foreground = new SolidColorBrush(Colors.White);
 
@@ -162,7 +162,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt4 = new System.Windows.Controls.Label();
                     lblspeedtxt4.FontSize = 8;
 
-                    lblspeedtxt4.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 14, (int)130, 0, 10);
+                    lblspeedtxt4.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 14, 130, 0, 10);
                     lblspeedtxt4.Content = "60";
                     lblspeedtxt4.Foreground = new SolidColorBrush(Colors.White);
 
@@ -170,7 +170,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt5 = new System.Windows.Controls.Label();
                     lblspeedtxt5.FontSize = 8;
 
-                    lblspeedtxt5.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 22 + 4, (int)130, 0, 10);
+                    lblspeedtxt5.Margin = new Thickness((int)(speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 22 + 4, 130, 0, 10);
                     lblspeedtxt5.Content = "s";
                     lblspeedtxt5.Foreground = new SolidColorBrush(Colors.White);
 
@@ -187,7 +187,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt0 = new System.Windows.Controls.Label();
                     lblspeedtxt0.FontSize = 8;
 
-                    lblspeedtxt0.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 60 + 14, (int)130, 0, 0);
+                    lblspeedtxt0.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 60 + 14, 130, 0, 0);
                     lblspeedtxt0.Content = "5";
                     lblspeedtxt0.Foreground = new SolidColorBrush(Colors.White);
 
@@ -195,7 +195,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt1 = new System.Windows.Controls.Label();
                     lblspeedtxt1.FontSize = 8;
 
-                    lblspeedtxt1.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 120 + 14, (int)130, 0, 10);
+                    lblspeedtxt1.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 120 + 14, 130, 0, 10);
                     lblspeedtxt1.Content = "10";
                     lblspeedtxt1.Foreground = new SolidColorBrush(Colors.White);
 
@@ -203,14 +203,14 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt2 = new System.Windows.Controls.Label();
                     lblspeedtxt2.FontSize = 8;
 
-                    lblspeedtxt2.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 180 + 14, (int)130, 0, 10);
+                    lblspeedtxt2.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 180 + 14, 130, 0, 10);
                     lblspeedtxt2.Content = "15";
                     lblspeedtxt2.Foreground = new SolidColorBrush(Colors.White);
 
                     System.Windows.Controls.Label lblspeedtxt3 = new System.Windows.Controls.Label();
                     lblspeedtxt3.FontSize = 8;
 
-                    lblspeedtxt3.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 14, (int)130, 0, 10);
+                    lblspeedtxt3.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 14, 130, 0, 10);
                     lblspeedtxt3.Content = "20";
                     lblspeedtxt3.Foreground = new SolidColorBrush(Colors.White);
 
@@ -219,7 +219,7 @@ namespace WpfApplication1
                     System.Windows.Controls.Label lblspeedtxt5 = new System.Windows.Controls.Label();
                     lblspeedtxt5.FontSize = 8;
 
-                    lblspeedtxt5.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 22, (int)130, 0, 10);
+                    lblspeedtxt5.Margin = new Thickness((int)(speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 22, 130, 0, 10);
                     lblspeedtxt5.Content = "min";
                     lblspeedtxt5.Foreground = new SolidColorBrush(Colors.White);
 
@@ -474,16 +474,16 @@ namespace WpfApplication1
                     if (TimeCureveMode == 1)
                     {
                         v_uu = (uint)(gpsData[i].rmcinfo.sudu);
-                        accX = gpsData[i].gs_data.Xacc * 1.0 / 49.0;
-                        accY = gpsData[i].gs_data.Yacc * 1.0 / 49.0;
-                        accZ = gpsData[i].gs_data.Zacc * 1.0 / 49.0;
+                        accX = gpsData[i].gs_data.Xacc / 49.0;
+                        accY = gpsData[i].gs_data.Yacc / 49.0;
+                        accZ = gpsData[i].gs_data.Zacc / 49.0;
                     }
                     else if (TimeCureveMode == 2)
                     {
                         v_uu = (uint)(gpsData[(i)/ 5*5 ].rmcinfo.sudu);
-                        accX = gpsData[(i) / 5 * 5].gs_data.Xacc * 1.0 / 49.0;
-                        accY = gpsData[(i) / 5 * 5 ].gs_data.Yacc * 1.0 / 49.0;
-                        accZ = gpsData[(i) / 5 * 5 ].gs_data.Zacc * 1.0 / 49.0;
+                        accX = gpsData[(i) / 5 * 5].gs_data.Xacc / 49.0;
+                        accY = gpsData[(i) / 5 * 5 ].gs_data.Yacc / 49.0;
+                        accZ = gpsData[(i) / 5 * 5 ].gs_data.Zacc / 49.0;
                     }
 
                     float v = 0;
@@ -779,8 +779,6 @@ namespace WpfApplication1
                 double ccaccY = 0;
                 double ccaccZ = 0;
 
-                int tacc = 0;
-
                 int i_p = 0;
 
                 System.Windows.Shapes.Line clshaper0 = new System.Windows.Shapes.Line();
@@ -992,7 +990,7 @@ namespace WpfApplication1
                 elisp.SetValue(Canvas.TopProperty, (double)(elisptop - 5));
                 speedpaint.Children.Add(elisp);
             }
-            catch (Exception e)
+            catch (Exception)
             {
 
             }
