@@ -383,7 +383,6 @@ namespace WpfApplication1
             {
                 TimeSpan dur = myVlcControl.Media.Duration;
                 TimeSpan ts = TimeSpan.FromMilliseconds(dur.TotalMilliseconds * myVlcControl.Position);
-                string str = string.Format("时间：{0:00}:{1:00}:{2:00}/{3:00}:{4:00}:{5:00}", ts.Hours, ts.Minutes, ts.Seconds, dur.Hours, dur.Minutes, dur.Seconds);
                
                 if (ts.Seconds != lastSecond)
                 {

@@ -89,7 +89,6 @@ namespace WpfApplication1
 
                 uint v_max = 0;
                 uint v_min = 0;
-                int k = display_window_start;
                 uint v_uu = 0;
 
                 for (int i = 0; i < totalPoints; i++)
@@ -496,7 +495,6 @@ namespace WpfApplication1
                         v = (float)(v_uu * 1.852 * 0.621372);
                     }
 
-                    int v_display = (int)v;
 
 
                     if (TimeCureveMode == 1 || TimeCureveMode == 2)

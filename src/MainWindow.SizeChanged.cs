@@ -587,7 +587,6 @@ namespace WpfApplication1
                     }
 
 
-                    int speed_int = (int)realSpeed;
                     int igsensor_x = (int)real_g;
 
                     System.Console.WriteLine("gsensor_float_x = " + real_g.ToString() + " igsensor_x =" + igsensor_x.ToString());

@@ -87,7 +87,7 @@ namespace WpfApplication1
                 uint nowvalue = 0;
                 for (int index = 0; index < totalPoints; index++)
                 {
-                    nowvalue = (uint)((double)gpsData[index].rmcinfo.sudu * 1.852);
+                    nowvalue = (uint)(gpsData[index].rmcinfo.sudu * 1.852);
                     if (index == 0)
                     {
                         maxvalue = nowvalue;

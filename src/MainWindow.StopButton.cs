@@ -57,7 +57,6 @@ namespace WpfApplication1
             gsenseor.Children.Clear();
 
 
-            Line link4 = new Line();
             Line link5 = new Line();
             link5.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
             link5.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
@@ -108,7 +107,6 @@ namespace WpfApplication1
             uint maxv = 0;
             uint minv = 0;
 
-            int m = display_window_start;
 
             for (int i = 0; i < totalPoints; i++)
             {

@@ -47,7 +47,6 @@ namespace WpfApplication1
             speedpaint.Children.Clear();
             gsenseor.Children.Clear();
 
-            Line xAxis = new Line();
 
             Line line4speed1 = ( new Line());
             line4speed1.X1 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2+10;
@@ -94,7 +93,6 @@ namespace WpfApplication1
             UInt32 max_speed = 0;
             UInt32 min_speed = 0;
 
-            int display_window = display_window_start;
 
             for (int i = 0; i < totalPoints; i++)
             {

@@ -107,7 +107,6 @@ namespace WpfApplication1
             //保存配置
             #region pz
             FileStream myFs = null;
-            string filename = AppDomain.CurrentDomain.BaseDirectory; 
             string file;//配置文件位置
             string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
             file = path + "\\config1.dat";//配置文件位置
