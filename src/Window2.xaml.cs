@@ -901,7 +901,7 @@ namespace WpfApplication1
                                         sw.Flush();
            
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                     }
                                 }
@@ -924,7 +924,7 @@ namespace WpfApplication1
                                         sw.WriteLine("$GSENSOR," + mainobj.gpsData[i].gs_data.Xacc4 + "," + mainobj.gpsData[i].gs_data.Yacc4 + "," + mainobj.gpsData[i].gs_data.Zacc4);
                                         sw.Flush();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                     }
                                 }
@@ -960,7 +960,7 @@ namespace WpfApplication1
                                             "," + arry_str[7] + "," + arry_str[8] + "," + arry_str[9] + "," + arry_str[10] + "," + arry_str[11] + "," + arry_str[12]);
                                         sw.Flush();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                     }
                                 }
@@ -985,7 +985,7 @@ namespace WpfApplication1
                                             "," + arry_str[7] + "," + arry_str[8] + "," + arry_str[9] + "," + arry_str[10] + "," + arry_str[11] + "," + arry_str[12] + "," + arry_str[13] + "," + arry_str[14]);
                                         sw.Flush();
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                     }
                                 }
@@ -1003,7 +1003,7 @@ namespace WpfApplication1
                                     }
                                     sw.Flush();
                                 }
-                                catch (Exception ex)
+                                catch (Exception)
                                 {
                                 }
 
