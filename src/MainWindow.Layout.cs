@@ -454,19 +454,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[13].ToString();
+                    btn_play_pause.ToolTip = mlang.english[13];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[13].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[13];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[13];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[13];
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
@@ -482,19 +482,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[14].ToString();
+                    btn_play_pause.ToolTip = mlang.english[14];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[14].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[14];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[14];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[14];
                 }
                 mediaB_postion = mediaElementB.Position.TotalMilliseconds;
                 mediaElement.Play();
@@ -600,19 +600,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[13].ToString();
+                    btn_play_pause.ToolTip = mlang.english[13];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[13].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[13];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[13];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[13];
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
@@ -628,19 +628,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[14].ToString();
+                    btn_play_pause.ToolTip = mlang.english[14];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[14].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[14];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[14];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[14];
                 }
                 mediaElement.Play();
                 mediaElementB.Play();
@@ -866,19 +866,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[13].ToString();
+                    btn_play_pause.ToolTip = mlang.english[13];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[13].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[13];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[13];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[13].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[13];
                 }
                 mediaElement.Pause();
                 mediaElementB.Pause();
@@ -894,19 +894,19 @@ namespace WpfApplication1
                 btn_play_pause.ApplyTemplate();
                 if (languangeindex.Equals("2"))
                 {
-                    btn_play_pause.ToolTip = mlang.english[14].ToString();
+                    btn_play_pause.ToolTip = mlang.english[14];
                 }
                 else if (languangeindex.Equals("1"))
                 {
-                    btn_play_pause.ToolTip = mlang.chinese[14].ToString();
+                    btn_play_pause.ToolTip = mlang.chinese[14];
                 }
                 else if (languangeindex.Equals("3"))
                 {
-                    btn_play_pause.ToolTip = mlang.jplish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.jplish[14];
                 }
                 else if (languangeindex.Equals("4"))
                 {
-                    btn_play_pause.ToolTip = mlang.valish[14].ToString();
+                    btn_play_pause.ToolTip = mlang.valish[14];
                 }
                 mediaElement.Play();
                 mediaElement.SpeedRatio = 1;
@@ -924,23 +924,23 @@ namespace WpfApplication1
             string cc = "";
             if (languangeindex.Equals("1"))
             {
-                cc = mlang.chinese[35].ToString();
-                DialogManager.ShowMessageAsync(this, cc, mlang.chinese[36].ToString(), MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
+                cc = mlang.chinese[35];
+                DialogManager.ShowMessageAsync(this, cc, mlang.chinese[36], MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
             }
             else if (languangeindex.Equals("2"))
             {
-                cc = mlang.english[35].ToString();
-                DialogManager.ShowMessageAsync(this, cc, mlang.english[36].ToString(), MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
+                cc = mlang.english[35];
+                DialogManager.ShowMessageAsync(this, cc, mlang.english[36], MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
             }
             else if (languangeindex.Equals("3"))
             {
-                cc = mlang.jplish[35].ToString();
-                DialogManager.ShowMessageAsync(this, cc, mlang.jplish[36].ToString(), MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
+                cc = mlang.jplish[35];
+                DialogManager.ShowMessageAsync(this, cc, mlang.jplish[36], MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
             }
             else if (languangeindex.Equals("4"))
             {
-                cc = mlang.valish[35].ToString();
-                DialogManager.ShowMessageAsync(this, cc, mlang.valish[36].ToString(), MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
+                cc = mlang.valish[35];
+                DialogManager.ShowMessageAsync(this, cc, mlang.valish[36], MessageDialogStyle.Affirmative, new MetroDialogSettings { AffirmativeButtonText = "OK", });
             }
 
         }

@@ -128,19 +128,19 @@ namespace WpfApplication1
                     // still returns. Entries 42 and 43 are the message text and caption.
                     if (mainobj.languangeindex.Equals("1"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42].ToString(), mainobj.mlang.chinese[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42], mainobj.mlang.chinese[43]);
                     }
                     else if (mainobj.languangeindex.Equals("2"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[42].ToString(), mainobj.mlang.english[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[42], mainobj.mlang.english[43]);
                     }
                     else if (mainobj.languangeindex.Equals("3"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42].ToString(), mainobj.mlang.jplish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42], mainobj.mlang.jplish[43]);
                     }
                     else if (mainobj.languangeindex.Equals("4"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42].ToString(), mainobj.mlang.valish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42], mainobj.mlang.valish[43]);
                     }
                     return;
                 }
@@ -276,19 +276,19 @@ namespace WpfApplication1
                     {
                         if (mainobj.languangeindex.Equals("1"))
                         {
-                            System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42].ToString(), mainobj.mlang.chinese[43].ToString());
+                            System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42], mainobj.mlang.chinese[43]);
                         }
                         else if (mainobj.languangeindex.Equals("2"))
                         {
-                            System.Windows.MessageBox.Show(this, mainobj.mlang.english[42].ToString(), mainobj.mlang.english[43].ToString());
+                            System.Windows.MessageBox.Show(this, mainobj.mlang.english[42], mainobj.mlang.english[43]);
                         }
                         else if (mainobj.languangeindex.Equals("3"))
                         {
-                            System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42].ToString(), mainobj.mlang.jplish[43].ToString());
+                            System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42], mainobj.mlang.jplish[43]);
                         }
                         else if (mainobj.languangeindex.Equals("4"))
                         {
-                            System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42].ToString(), mainobj.mlang.valish[43].ToString());
+                            System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42], mainobj.mlang.valish[43]);
                         }
                         return;
                     }
@@ -342,19 +342,19 @@ namespace WpfApplication1
                 {
                     if (mainobj.languangeindex.Equals("1"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42].ToString(), mainobj.mlang.chinese[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[42], mainobj.mlang.chinese[43]);
                     }
                     else if (mainobj.languangeindex.Equals("2"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[42].ToString(), mainobj.mlang.english[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[42], mainobj.mlang.english[43]);
                     }
                     else if (mainobj.languangeindex.Equals("3"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42].ToString(), mainobj.mlang.jplish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[42], mainobj.mlang.jplish[43]);
                     }
                     else if (mainobj.languangeindex.Equals("4"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42].ToString(), mainobj.mlang.valish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[42], mainobj.mlang.valish[43]);
                     }
                     return;
                 }
@@ -820,19 +820,19 @@ namespace WpfApplication1
                 {
                     if (mainobj.languangeindex.Equals("1"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[46].ToString(), mainobj.mlang.chinese[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.chinese[46], mainobj.mlang.chinese[43]);
                     }
                     else if (mainobj.languangeindex.Equals("2"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[46].ToString(), mainobj.mlang.english[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.english[46], mainobj.mlang.english[43]);
                     }
                     else if (mainobj.languangeindex.Equals("3"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[46].ToString(), mainobj.mlang.jplish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.jplish[46], mainobj.mlang.jplish[43]);
                     }
                     else if (mainobj.languangeindex.Equals("4"))
                     {
-                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[46].ToString(), mainobj.mlang.valish[43].ToString());
+                        System.Windows.MessageBox.Show(this, mainobj.mlang.valish[46], mainobj.mlang.valish[43]);
                     }
                 }
                 else
@@ -1053,22 +1053,22 @@ namespace WpfApplication1
                         mainobj.isNemaPrase = 0;
                         if (mainobj.languangeindex.Equals("1"))
                         {
-                            alrtmsg.inittext(mainobj.mlang.chinese[47].ToString(), mainobj.mlang.chinese[43].ToString(),"确定");
+                            alrtmsg.inittext(mainobj.mlang.chinese[47], mainobj.mlang.chinese[43],"确定");
                             alrtmsg.ShowDialog();
                         }
                         else if (mainobj.languangeindex.Equals("2"))
                         {
-                            alrtmsg.inittext(mainobj.mlang.english[47].ToString(), mainobj.mlang.english[43].ToString(),"OK");
+                            alrtmsg.inittext(mainobj.mlang.english[47], mainobj.mlang.english[43],"OK");
                             alrtmsg.ShowDialog();
                         }
                         else if (mainobj.languangeindex.Equals("3"))
                         {
-                            alrtmsg.inittext(mainobj.mlang.jplish[47].ToString(), mainobj.mlang.jplish[43].ToString(),"OK");
+                            alrtmsg.inittext(mainobj.mlang.jplish[47], mainobj.mlang.jplish[43],"OK");
                             alrtmsg.ShowDialog();
                         }
                         else if (mainobj.languangeindex.Equals("4"))
                         {
-                            alrtmsg.inittext(mainobj.mlang.valish[47].ToString(), mainobj.mlang.valish[43].ToString(),"OK");
+                            alrtmsg.inittext(mainobj.mlang.valish[47], mainobj.mlang.valish[43],"OK");
                             alrtmsg.ShowDialog();
                         }
                         // Every language, and the fallback for any other index, clears the menu
