@@ -60,10 +60,10 @@ namespace WpfApplication1
 
             if (mapindex.Equals("1"))
             {
-                webBrower.Address = @strPath + "\\res\\Baidu-earth-SC.html";
+                webBrower.Address = strPath + "\\res\\Baidu-earth-SC.html";
             }
             else
-                webBrower.Address = @strPath + "\\res\\Google-earth-EN.html";
+                webBrower.Address = strPath + "\\res\\Google-earth-EN.html";
 
             speedpaint.Children.Clear();
             gsenseor.Children.Clear();
@@ -74,7 +74,7 @@ namespace WpfApplication1
             yline2.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
             yline2.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
             yline2.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
-            yline2.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            yline2.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             yline2.StrokeThickness = 1;
             speedpaint.Children.Add(yline2);
 
@@ -87,7 +87,7 @@ namespace WpfApplication1
                 line.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
                 line.Y2 = (int)speedpaint.ActualHeight - 120 - 40 + 20 * i;
 
-                line.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                line.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
                 line.StrokeThickness = 1;
                 speedpaint.Children.Add(line);
             }
@@ -98,7 +98,7 @@ namespace WpfApplication1
                 valueline.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
                 valueline.X2 = startx + i * (speedareaWidth / 5);
                 valueline.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
-                valueline.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                valueline.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
                 valueline.StrokeThickness = 1;
                 speedpaint.Children.Add(valueline);
             }
@@ -109,7 +109,7 @@ namespace WpfApplication1
             yline3.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
             yline3.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
             yline3.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
-            yline3.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            yline3.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             yline3.StrokeThickness = 1;
             speedpaint.Children.Add(yline3);
 
@@ -125,7 +125,7 @@ namespace WpfApplication1
                 txtunit.Content = "mph";
             }
 
-            txtunit.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            txtunit.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
             speedpaint.Children.Add(txtunit);
 
             int maxv = 0;
@@ -140,7 +140,7 @@ namespace WpfApplication1
 
                 lblstart.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 + 14, 130, 0, 0);
                 lblstart.Content = "12";
-                lblstart.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblstart.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lblend = new Label();
 
@@ -148,7 +148,7 @@ namespace WpfApplication1
 
                 lblend.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 2 + 14, 130, 0, 10);
                 lblend.Content = "24";
-                lblend.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblend.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls1 = new Label();
 
@@ -156,7 +156,7 @@ namespace WpfApplication1
 
                 lbls1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 3 + 14, 130, 0, 10);
                 lbls1.Content = "36";
-                lbls1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls2 = new Label();
 
@@ -164,7 +164,7 @@ namespace WpfApplication1
 
                 lbls2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 4 + 14, 130, 0, 10);
                 lbls2.Content = "48";
-                lbls2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls3 = new Label();
 
@@ -172,7 +172,7 @@ namespace WpfApplication1
 
                 lbls3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 14, 130, 0, 10);
                 lbls3.Content = "60";
-                lbls3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls4 = new Label();
 
@@ -180,7 +180,7 @@ namespace WpfApplication1
 
                 lbls4.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + speedareaWidth / 5 * 5 + 22 + 4, 130, 0, 10);
                 lbls4.Content = "s";
-                lbls4.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls4.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(lblstart);
                 speedpaint.Children.Add(lblend);
@@ -202,7 +202,7 @@ namespace WpfApplication1
 
                 lblstart.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - 240) / 2 - 20 + 60 + 14, 130, 0, 0);
                 lblstart.Content = "5";
-                lblstart.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblstart.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lblend = new Label();
 
@@ -210,7 +210,7 @@ namespace WpfApplication1
 
                 lblend.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - 240) / 2 - 20 + 120 + 14, 130, 0, 10);
                 lblend.Content = "10";
-                lblend.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblend.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls1 = new Label();
 
@@ -218,7 +218,7 @@ namespace WpfApplication1
 
                 lbls1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - 240) / 2 - 20 + 180 + 14, 130, 0, 10);
                 lbls1.Content = "15";
-                lbls1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls2 = new Label();
 
@@ -226,7 +226,7 @@ namespace WpfApplication1
 
                 lbls2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 14, 130, 0, 10);
                 lbls2.Content = "20";
-                lbls2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls3 = new Label();
 
@@ -234,7 +234,7 @@ namespace WpfApplication1
 
                 lbls3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - 240) / 2 - 20 + 240 + 22, 130, 0, 10);
                 lbls3.Content = "min";
-                lbls3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(lblstart);
                 speedpaint.Children.Add(lblend);
@@ -256,7 +256,7 @@ namespace WpfApplication1
 
                 label1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 60, 0, 0);
                 label1.Content = "30";
-                label1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label2 = new Label();
 
@@ -264,7 +264,7 @@ namespace WpfApplication1
 
                 label2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 80, 0, 0);
                 label2.Content = "20";
-                label2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label3 = new Label();
 
@@ -272,7 +272,7 @@ namespace WpfApplication1
 
                 label3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 100, 0, 0);
                 label3.Content = "10";
-                label3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label4 = new Label();
 
@@ -280,7 +280,7 @@ namespace WpfApplication1
 
                 label4.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 120, 0, 0);
                 label4.Content = "0";
-                label4.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label4.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label0 = new Label();
 
@@ -288,7 +288,7 @@ namespace WpfApplication1
 
                 label0.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 40, 0, 0);
                 label0.Content = "40";
-                label0.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label0.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label5 = new Label();
 
@@ -296,7 +296,7 @@ namespace WpfApplication1
 
                 label5.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 25, 0, 0);
                 label5.Content = "50";
-                label5.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label5.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(label1);
 
@@ -320,14 +320,14 @@ namespace WpfApplication1
 
                 label1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 60, 0, 0);
                 label1.Content = "60";
-                label1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label2 = new Label();
 
                 label2.FontSize = 8;
 
                 label2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 80, 0, 0);
-                label2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
                 label2.Content = "40";
 
                 Label label3 = new Label();
@@ -336,7 +336,7 @@ namespace WpfApplication1
 
                 label3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 100, 0, 0);
                 label3.Content = "20";
-                label3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label4 = new Label();
 
@@ -344,7 +344,7 @@ namespace WpfApplication1
 
                 label4.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 120, 0, 0);
                 label4.Content = "0";
-                label4.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label4.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
 
                 Label label0 = new Label();
@@ -353,7 +353,7 @@ namespace WpfApplication1
 
                 label0.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 40, 0, 0);
                 label0.Content = "80";
-                label0.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label0.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label5 = new Label();
 
@@ -361,7 +361,7 @@ namespace WpfApplication1
 
                 label5.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 25, 0, 0);
                 label5.Content = "100";
-                label5.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label5.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(label1);
 
@@ -385,7 +385,7 @@ namespace WpfApplication1
 
                 label1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 60, 0, 0);
                 label1.Content = "90";
-                label1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label2 = new Label();
 
@@ -393,7 +393,7 @@ namespace WpfApplication1
 
                 label2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 80, 0, 0);
                 label2.Content = "60";
-                label2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label3 = new Label();
 
@@ -401,7 +401,7 @@ namespace WpfApplication1
 
                 label3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 100, 0, 0);
                 label3.Content = "30";
-                label3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label4 = new Label();
 
@@ -409,7 +409,7 @@ namespace WpfApplication1
 
                 label4.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 120, 0, 0);
                 label4.Content = "0";
-                label4.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label4.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label0 = new Label();
 
@@ -417,7 +417,7 @@ namespace WpfApplication1
 
                 label0.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 40, 0, 0);
                 label0.Content = "120";
-                label0.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label0.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label5 = new Label();
 
@@ -425,7 +425,7 @@ namespace WpfApplication1
 
                 label5.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 25, 0, 0);
                 label5.Content = "150";
-                label5.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label5.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(label1);
 
@@ -449,7 +449,7 @@ namespace WpfApplication1
 
                 label1.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 60, 0, 0);
                 label1.Content = "120";
-                label1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label2 = new Label();
 
@@ -457,7 +457,7 @@ namespace WpfApplication1
 
                 label2.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 80, 0, 0);
                 label2.Content = "80";
-                label2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label3 = new Label();
 
@@ -465,7 +465,7 @@ namespace WpfApplication1
 
                 label3.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 100, 0, 0);
                 label3.Content = "40";
-                label3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label4 = new Label();
 
@@ -473,7 +473,7 @@ namespace WpfApplication1
 
                 label4.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 95, 0, 0);
                 label4.Content = "0";
-                label4.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label4.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label0 = new Label();
 
@@ -481,7 +481,7 @@ namespace WpfApplication1
 
                 label0.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 40, 0, 0);
                 label0.Content = "160";
-                label0.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label0.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label label5 = new Label();
 
@@ -489,7 +489,7 @@ namespace WpfApplication1
 
                 label5.Margin = new System.Windows.Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2 - 20 + 10, 25, 0, 0);
                 label5.Content = "200";
-                label5.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                label5.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 speedpaint.Children.Add(label1);
 
@@ -518,7 +518,7 @@ namespace WpfApplication1
             gline2.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
             gline2.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gline2.Y2 = (int)gsenseor.ActualHeight - 20 - 40;
-            gline2.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gline2.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gline2.StrokeThickness = 1;
             gsenseor.Children.Add(gline2);
 
@@ -528,7 +528,7 @@ namespace WpfApplication1
             gline3.Y1 = (int)gsenseor.ActualHeight - 120 - 40;
             gline3.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gline3.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
-            gline3.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gline3.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gline3.StrokeThickness = 1;
             gsenseor.Children.Add(gline3);
 
@@ -538,7 +538,7 @@ namespace WpfApplication1
             gline4.Y1 = (int)gsenseor.ActualHeight - 45 - 40;
             gline4.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gline4.Y2 = (int)gsenseor.ActualHeight - 45 - 40;
-            gline4.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gline4.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gline4.StrokeThickness = 1;
             gsenseor.Children.Add(gline4);
 
@@ -548,7 +548,7 @@ namespace WpfApplication1
             gline41.Y1 = (int)gsenseor.ActualHeight - 70 - 40;
             gline41.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gline41.Y2 = (int)gsenseor.ActualHeight - 70 - 40;
-            gline41.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gline41.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gline41.StrokeThickness = 1;
             gsenseor.Children.Add(gline41);
 
@@ -558,7 +558,7 @@ namespace WpfApplication1
             gline5.Y1 = (int)gsenseor.ActualHeight - 95 - 40;
             gline5.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gline5.Y2 = (int)gsenseor.ActualHeight - 95 - 40;
-            gline5.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gline5.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gline5.StrokeThickness = 1;
             gsenseor.Children.Add(gline5);
 
@@ -568,7 +568,7 @@ namespace WpfApplication1
             gyline1.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
             gyline1.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 10;
             gyline1.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
-            gyline1.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gyline1.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gyline1.StrokeThickness = 1;
             gsenseor.Children.Add(gyline1);
 
@@ -578,7 +578,7 @@ namespace WpfApplication1
             gyline2.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
             gyline2.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10;
             gyline2.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
-            gyline2.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gyline2.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
             gyline2.StrokeThickness = 1;
             gsenseor.Children.Add(gyline2);
 
@@ -589,7 +589,7 @@ namespace WpfApplication1
                 valueline.Y1 = (int)gsenseor.ActualHeight - 20 - 40;
                 valueline.X2 = ((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + (gsensorareaWidth / 5) * i - 10;
                 valueline.Y2 = (int)gsenseor.ActualHeight - 120 - 40;
-                valueline.Stroke = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                valueline.Stroke = new SolidColorBrush(System.Windows.Media.Colors.White);
                 valueline.StrokeThickness = 1;
                 gsenseor.Children.Add(valueline);
             }
@@ -600,7 +600,7 @@ namespace WpfApplication1
 
             gx.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 10, 0, 0);
             gx.Content = "+1G";
-            gx.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gx.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
             Label gx2 = new Label();
 
@@ -608,7 +608,7 @@ namespace WpfApplication1
 
             gx2.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 58, 0, 0);
             gx2.Content = " 0";
-            gx2.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gx2.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
             Label gx3 = new Label();
 
@@ -616,7 +616,7 @@ namespace WpfApplication1
 
             gx3.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 + gsensorareaWidth - 10, 105, 0, 0);
             gx3.Content = "-1G";
-            gx3.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+            gx3.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
             gsenseor.Children.Add(gx);
             gsenseor.Children.Add(gx2);
@@ -630,7 +630,7 @@ namespace WpfApplication1
 
                 lblstart1.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 + 14 - 10, 110, 0, 0);
                 lblstart1.Content = "12";
-                lblstart1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblstart1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lblend1 = new Label();
 
@@ -638,7 +638,7 @@ namespace WpfApplication1
 
                 lblend1.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 2 + 14 - 10, 110, 0, 10);
                 lblend1.Content = "24";
-                lblend1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblend1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls11 = new Label();
 
@@ -646,7 +646,7 @@ namespace WpfApplication1
 
                 lbls11.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 3 + 14 - 10, 110, 0, 10);
                 lbls11.Content = "36";
-                lbls11.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls11.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls21 = new Label();
 
@@ -654,7 +654,7 @@ namespace WpfApplication1
 
                 lbls21.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth / 5 * 4 + 14 - 10, 110, 0, 10);
                 lbls21.Content = "48";
-                lbls21.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls21.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls31 = new Label();
 
@@ -662,7 +662,7 @@ namespace WpfApplication1
 
                 lbls31.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth + 14 - 10, 110, 0, 10);
                 lbls31.Content = "60";
-                lbls31.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls31.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls41 = new Label();
 
@@ -670,7 +670,7 @@ namespace WpfApplication1
 
                 lbls41.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - gsensorareaWidth) / 2 - 20 + gsensorareaWidth + 24 - 10 + 4, 110, 0, 10);
                 lbls41.Content = "s";
-                lbls41.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls41.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 gsenseor.Children.Add(lblstart1);
                 gsenseor.Children.Add(lblend1);
@@ -692,7 +692,7 @@ namespace WpfApplication1
 
                 lblstart1.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - 300) / 2 - 20 + 60 + 14, 130, 0, 0);
                 lblstart1.Content = "5";
-                lblstart1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblstart1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lblend1 = new Label();
 
@@ -700,7 +700,7 @@ namespace WpfApplication1
 
                 lblend1.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - 300) / 2 - 20 + 120 + 14, 130, 0, 10);
                 lblend1.Content = "10";
-                lblend1.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lblend1.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls11 = new Label();
 
@@ -708,7 +708,7 @@ namespace WpfApplication1
 
                 lbls11.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - 300) / 2 - 20 + 180 + 14, 130, 0, 10);
                 lbls11.Content = "15";
-                lbls11.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls11.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls21 = new Label();
 
@@ -716,7 +716,7 @@ namespace WpfApplication1
 
                 lbls21.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - 300) / 2 - 20 + 240 + 14, 130, 0, 10);
                 lbls21.Content = "20";
-                lbls21.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls21.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 Label lbls31 = new Label();
 
@@ -724,7 +724,7 @@ namespace WpfApplication1
 
                 lbls31.Margin = new System.Windows.Thickness(((int)gsenseor.ActualWidth - 300) / 2 - 20 + 240 + 24, 130, 0, 10);
                 lbls31.Content = "min";
-                lbls31.Foreground = (System.Windows.Media.Brush)new SolidColorBrush(System.Windows.Media.Colors.White);
+                lbls31.Foreground = new SolidColorBrush(System.Windows.Media.Colors.White);
 
                 gsenseor.Children.Add(lblstart1);
                 gsenseor.Children.Add(lblend1);
