@@ -24,10 +24,10 @@ namespace WpfApplication1
                 elisptop = (int)speedpaint.ActualHeight - 20 - 40;
                 Panel.SetZIndex(test1, 2);
                 Panel.SetZIndex(test, 2);
-                int startXXX = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
-                if (startXXX > 0)
+                int startx = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + 10;
+                if (startx > 0)
                 {
-                    Console.WriteLine(startXXX.ToString());
+                    Console.WriteLine(startx.ToString());
                 }
                 speedpaint.Children.Clear();
                 gsenseor.Children.Clear();
@@ -48,7 +48,7 @@ namespace WpfApplication1
                 for (int index = 0; index <= 5; index++)
                 {
                     Line line3 = new Line();
-                    line3.X1 = startXXX;
+                    line3.X1 = startx;
                     line3.Y1 = (int)speedpaint.ActualHeight - 120 - 40 + 20 * index;
                     line3.X2 = (int)(speedpaint.ActualWidth - speedareaWidth) / 2 + speedareaWidth + 10;
                     line3.Y2 = (int)speedpaint.ActualHeight - 120 - 40 + 20 * index;
@@ -61,9 +61,9 @@ namespace WpfApplication1
                 for (int index = 1; index < 5; index++)
                 {
                     Line line3 = new Line();
-                    line3.X1 = startXXX + index * (speedareaWidth / 5);
+                    line3.X1 = startx + index * (speedareaWidth / 5);
                     line3.Y1 = (int)speedpaint.ActualHeight - 20 - 40;
-                    line3.X2 = startXXX + index * (speedareaWidth / 5);
+                    line3.X2 = startx + index * (speedareaWidth / 5);
                     line3.Y2 = (int)speedpaint.ActualHeight - 50 - 40 - 70;
 
                     line3.Stroke = new SolidColorBrush(Colors.White);
